@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+
+/// <summary>
+/// Plays its clip once at a pitch drawn from randomRange.
+/// </summary>
+[Serializable]
+public class randomPitchAwake : MonoBehaviour
+{
+	public Vector2 randomRange;
+
+	public virtual void Main()
+	{
+		audio.pitch = UnityEngine.Random.Range(randomRange.x, randomRange.y);
+		audio.Play();
+	}
+}
