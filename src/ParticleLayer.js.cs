@@ -22,7 +22,7 @@ public class ParticleLayer : MonoBehaviour
 	}
 	// Store the initial position
 
-	public void Main ()
+	public void Awake ()
 	{
 		position = transform.localPosition;
 	}

@@ -12,7 +12,7 @@ public class scrollTex : MonoBehaviour
 		materialObj.mainTextureOffset = materialObj.mainTextureOffset+(speedVec*Time.deltaTime);
 	}
 	
-	public virtual void Main (){
+	public virtual void Awake (){
 		// Takes this renderer's material instance, so only this object scrolls, not others sharing
 		// the material.
 		materialObj = renderer.material;

@@ -12,7 +12,7 @@ public class balaBasica : MonoBehaviour
 		transform.Translate (new Vector3 (speedMove * Time.deltaTime, 0, 0));
 	}
 
-	public void Main ()
+	public void Awake ()
 	{
 		// The bullet removes itself after timeDestroy seconds even if it hits nothing.
 		Destroy (this.gameObject, timeDestroy);

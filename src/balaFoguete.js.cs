@@ -56,7 +56,7 @@ public class balaFoguete : MonoBehaviour
 		}
 	}
 
-	public IEnumerator Main ()
+	public IEnumerator Start ()
 	{
 		// Radius grows 0.4 per upgrade level, e.g. level 5 gives 4.
 		radiusExplo = 2 + (0.4f * gameManager.propsRL [4]);

@@ -45,7 +45,7 @@ public class botao : MonoBehaviour
 		}
 	}
 
-	public void Main ()
+	public void Awake ()
 	{
 		col = renderer.material.color;
 	}

@@ -49,7 +49,7 @@ public class botaoAudio : MonoBehaviour
 		}
 	}
 
-	public void Main ()
+	public void Awake ()
 	{
 		col = guiTexture.color;
 	}

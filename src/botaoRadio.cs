@@ -62,7 +62,7 @@ public class botaoRadio : MonoBehaviour
 		}
 	}
 
-	public void Main ()
+	public void Awake ()
 	{
 		col = renderer.material.color;
 		obj = transform.parent.gameObject;

@@ -13,7 +13,7 @@ public class destroyDel : MonoBehaviour
 	/// Debris piece: with af set, each child rigidbody gets the base force and torque plus random
 	/// jitter before the object is destroyed.
 	/// </summary>
-	public void Main ()
+	public void Awake ()
 	{
 		if (af) {
 			foreach (Transform i in transform) {

@@ -367,7 +367,7 @@ public class dronePlayer : MonoBehaviour{
 		flashLight = 0;
 	}
 	
-	public void Main(){
+	public void Awake(){
 		Application.targetFrameRate = 60;
 		cam = Camera.main;
 		// Shifts 8 left by 5 bits, giving 256, which is the mask for layer 8.

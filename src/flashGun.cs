@@ -55,9 +55,9 @@ public class flashGun : MonoBehaviour
 		}
 	}
 
-	public virtual void Main()
+	public virtual void Awake()
 	{
-		// Main runs after the constructor and supplies the material and tint that Start and piscar
+		// Awake runs after the constructor and supplies the material and tint that Start and piscar
 		// use.
 		mat = renderer.material;
 		initColor = mat.GetColor("_TintColor");

@@ -10,10 +10,10 @@ public class flyingBot : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// Main runs as a coroutine at start; the random 1..2 s delay keeps several wrecks from
+	/// Start runs as a coroutine; the random 1..2 s delay keeps several wrecks from
 	/// exploding together.
 	/// </summary>
-	public virtual System.Collections.IEnumerator Main()
+	public virtual System.Collections.IEnumerator Start()
 	{
 		this.rigidbody.velocity = new UnityEngine.Vector3(0, UnityEngine.Random.Range(6, 12), 0);
 		this.rigidbody.angularVelocity = new UnityEngine.Vector3(UnityEngine.Random.Range(30, 100), UnityEngine.Random.Range(30, 100), UnityEngine.Random.Range(30, 100));

@@ -6,7 +6,7 @@ public class forceTorqueChildren : MonoBehaviour {
 	public Vector3 f; // quanto mais maior mais vai jogar excesso de obj
 	public Vector3 t; // quant + + tf o obj cair e rotaciona + +++
 	
-	public void Main () {
+	public void Awake () {
 	
 		// Only children that have a rigidbody get pushed.
 		foreach(Transform a in transform){

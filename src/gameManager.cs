@@ -636,7 +636,7 @@ public static void minusTarget(){
 void Update () {
 }
 
-void Main(){
+void Awake(){
 // minusTarget reaches the instance through gm, so gm must be set before the first target is
 // destroyed.
 gm=gameObject.GetComponent(typeof(gameManager)) as gameManager;

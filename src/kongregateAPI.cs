@@ -35,10 +35,12 @@ public class kongregateAPI : MonoBehaviour
         string[] userInfoArray= ((string)userInfoString).Split(new char[]{ '|' }[0]);
         
         // Save the player information to their own variables. The first entry is
-        // parsed into our integer UserID.
+        // parsed into our integer UserID. The token is read first, so a short string
+        // throws before any of them is set.
+        string token = userInfoArray[2];
         userId = int.Parse(userInfoArray[0]);
         username = userInfoArray[1];
-        gameAuthToken = userInfoArray[2];
+        gameAuthToken = token;
     }
     
     /// <summary>

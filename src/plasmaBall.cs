@@ -81,7 +81,7 @@ public class plasmaBall : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main (){
+	public virtual void Awake (){
 		Destroy(gameObject, timeDestroy);
 		//1.Vector Loco inicio
 		vec = transform.TransformDirection(new Vector3(speedMove,0,0));

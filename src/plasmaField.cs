@@ -36,7 +36,7 @@ public class plasmaField : MonoBehaviour
 		}
 	}
 	
-	public virtual void Main (){
+	public virtual void Awake (){
 		mat = renderer.material;
 		ColorSet = mat.GetColor("_TintColor");
 	}

@@ -10,7 +10,7 @@ public class randomPitchAwake : MonoBehaviour
 {
 	public Vector2 randomRange;
 
-	public virtual void Main()
+	public virtual void Awake()
 	{
 		audio.pitch = UnityEngine.Random.Range(randomRange.x, randomRange.y);
 		audio.Play();

@@ -126,7 +126,7 @@ public class rbemp : MonoBehaviour
 		rendererGui = rGui;
 	}
 
-	public virtual void Main()
+	public virtual void Awake()
 	{
 		mat = fakeBall.renderer.material;
 		initColor = mat.GetColor("_TintColor");

@@ -105,7 +105,7 @@ public class rocketLauncher : MonoBehaviour
 		rendererGui = rGui;
 	}
 
-	public virtual void Main()
+	public virtual void Awake()
 	{
 		// Replaced in Start by the upgraded bpc.
 		actualBullets = bpc;

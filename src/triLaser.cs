@@ -136,7 +136,7 @@ public class triLaser : MonoBehaviour
 		rendererGui = rGui;
 	}
 
-	public void Main ()
+	public void Awake ()
 	{
 		actualBullets = bpc;
 	}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Battle
+{
+	public static void Build()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+// Stands in for the Unity engine: the UnityScript runtime helper that the scripts converted from UnityScript call.
+using System;
+
+namespace UnityScript.Lang
+{
+	public static class Extensions
+	{
+		public static int get_length(Array array) => array.Length;
+	}
+}
