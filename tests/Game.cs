@@ -26,6 +26,12 @@ public abstract class Game
 	protected Game()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS", Path.Combine(Path.GetTempPath(), "drone-" + Guid.NewGuid() + ".txt"));
+		Restart();
+	}
+
+	/// <summary>As a new start of the program: the saved game stays.</summary>
+	protected static void Restart()
+	{
 		Engine.Reset();
 		foreach (var (field, value) in initial)
 			field.SetValue(null, Copy(value));
@@ -50,6 +56,16 @@ public abstract class Game
 	protected static void Click(string path)
 	{
 		Engine.Click(Find(path));
+	}
+
+	/// <summary>Saves the game as it stands, then continues it from the menu into the hangar.</summary>
+	protected void ToHangar()
+	{
+		gameManager.saveGame();
+		ToMenu();
+		Click("continueGame");
+		Engine.Run(1.5f);
+		Assert.Equal("hangar", Application.loadedLevelName);
 	}
 
 	/// <summary>Clicks, then waits out the half second in which the menus take no clicks.</summary>
