@@ -45,7 +45,7 @@ public class balaFoguete : MonoBehaviour
 			hitColliders = Physics.OverlapSphere (transform.position, radiusExplo);
 			for (var i = 0; i < hitColliders.Length; i++)
 				if (hitColliders [i].tag != "Player" && hitColliders [i].gameObject != atingido)
-					hitColliders [i].SendMessage ("addDano", gameManager.drocketLauncher - (Vector3.Distance (transform.position, hitColliders [i].transform.position) * 50), SendMessageOptions.DontRequireReceiver);
+					hitColliders [i].SendMessage ("addDano", (int)(gameManager.drocketLauncher - (Vector3.Distance (transform.position, hitColliders [i].transform.position) * 50)), SendMessageOptions.DontRequireReceiver);
 			Instantiate (explo, transform.position, transform.rotation);
 			for (var j = 0; j < particlesObjs.Length; j++) {
 				particlesObjs [j].emit = false;

@@ -69,7 +69,7 @@ public class plasmaBall : MonoBehaviour
 						if(hitCollider.gameObject != atingido){
 							// Damage falls linearly to zero at 20 units. With dam 100 at 5 units:
 							// 100 - 25 = 75. The clamp keeps it between 0 and dam.
-							hitCollider.SendMessage("plasmaHit", dam - Mathf.Clamp((Vector3.Distance(transform.position, hitCollider.transform.position)*dam/20), 0, dam), SendMessageOptions.DontRequireReceiver);
+							hitCollider.SendMessage("plasmaHit", (int)(dam - Mathf.Clamp((Vector3.Distance(transform.position, hitCollider.transform.position)*dam/20), 0, dam)), SendMessageOptions.DontRequireReceiver);
 						}
 					}
 				} else {

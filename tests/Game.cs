@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -78,5 +79,61 @@ public abstract class Game
 	protected static string Text(string path)
 	{
 		return Find(path).GetComponent<TextMesh>().text;
+	}
+
+	/// <summary>From the menu into the battle, with the game set up as the test needs; the drone has landed and fitted its guns.</summary>
+	protected void ToBattle(Action setup)
+	{
+		ToMenu();
+		setup();
+		Application.LoadLevel("main");
+		Engine.Run(0.5f);
+		Assert.Equal("main", Application.loadedLevelName);
+	}
+
+	protected static GameObject Drone => Find("drone");
+
+	/// <summary>Stops the wave: the spawners go idle and the enemies already out are removed.</summary>
+	protected static void Quiet()
+	{
+		foreach (GameObject spawner in GameObject.FindGameObjectsWithTag("Finish"))
+			spawner.active = false;
+		foreach (string tag in new[] { "inimigo", "peao", "tanque" })
+			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag(tag))
+				UnityEngine.Object.Destroy(enemy.transform.root.gameObject);
+		Engine.Step();
+	}
+
+	/// <summary>A copy of enemy prefab kind (in the spawners' order) at x, z, in the given state.</summary>
+	protected static GameObject Spawn(int kind, float x, float z, string state)
+	{
+		GameObject prefab = Engine.Objects.First(o => o.name == "insta1").GetComponent<insta>().enemies[kind];
+		GameObject enemy = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, prefab.transform.position.y, z), Quaternion.identity);
+		foreach (MonoBehaviour script in Scripts(enemy))
+			script.GetType().GetField("state")?.SetValue(script, state);
+		return enemy;
+	}
+
+	/// <summary>The script on the object and on each object under it; each enemy part carries one.</summary>
+	protected static IEnumerable<MonoBehaviour> Scripts(GameObject root)
+	{
+		if (root.GetComponent<MonoBehaviour>() != null)
+			yield return root.GetComponent<MonoBehaviour>();
+		foreach (Transform child in root.transform)
+			foreach (MonoBehaviour script in Scripts(child.gameObject))
+				yield return script;
+	}
+
+	/// <summary>How many objects of that name appear in the next seconds.</summary>
+	protected static int Fired(string name, float seconds)
+	{
+		HashSet<GameObject> seen = new HashSet<GameObject>(Engine.Objects.Where(o => o.name == name));
+		int before = seen.Count;
+		for (int i = 0; i < Math.Round(seconds / Engine.frameTime); i++)
+		{
+			Engine.Step();
+			seen.UnionWith(Engine.Objects.Where(o => o.name == name));
+		}
+		return seen.Count - before;
 	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		internal static Vector3 mouse;
+		internal static Vector3 mouse = new Vector3(Camera.screenWidth / 2, Camera.screenHeight / 2, 0);
 
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0;
 		public static Vector3 mousePosition => mouse;

@@ -24,9 +24,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool Overlaps(Collider other)
+		internal static bool Overlap(Vector3 min, Vector3 max, Vector3 otherMin, Vector3 otherMax)
 		{
-			Vector3 min = Min, max = Max, otherMin = other.Min, otherMax = other.Max;
 			return min.x <= otherMax.x && max.x >= otherMin.x && min.y <= otherMax.y && max.y >= otherMin.y && min.z <= otherMax.z && max.z >= otherMin.z;
 		}
 	}
@@ -142,18 +141,20 @@ namespace UnityEngine
 		internal static void Triggers()
 		{
 			List<Collider> colliders = Active();
+			Vector3[] min = colliders.ConvertAll(c => c.Min).ToArray(), max = colliders.ConvertAll(c => c.Max).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && a.Overlaps(b))
+					if ((a.isTrigger || b.isTrigger) && Collider.Overlap(min[i], max[i], min[j], max[j]))
 						now.Add(a.id < b.id ? (a, b) : (b, a));
 				}
+			HashSet<Collider> live = new HashSet<Collider>(colliders);
 			foreach (var (a, b) in now)
 				Both(a, b, touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var (a, b) in touching)
-				if (!now.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b))
+				if (!now.Contains((a, b)) && live.Contains(a) && live.Contains(b))
 					Both(a, b, "OnTriggerExit");
 			touching = now;
 		}
