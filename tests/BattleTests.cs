@@ -123,6 +123,9 @@ public class BattleTests : Game
 		Engine.Step();
 		Assert.True(Find("drone/shield").active);
 		Assert.Equal("3/3", Text("shield time"));
+		At(Projectile(Enemy(1)), Drone.transform.position);
+		Engine.Step();
+		Assert.Equal("650/650", Text("energy"));
 		Engine.Run(3.1f);
 		Assert.Null(Program.Find("drone/shield"));
 		Assert.Equal("0/3", Text("shield time"));
@@ -135,8 +138,10 @@ public class BattleTests : Game
 		Quiet();
 		Input.SetAxis("Fire1", 1);
 		Engine.Run(0.6f);
-		Assert.True(Engine.Objects.Single(o => o.name == "bala basicCannon(Clone)").transform.position.z > Drone.transform.position.z);
+		GameObject first = Engine.Objects.Single(o => o.name == "bala basicCannon(Clone)");
+		Assert.True(first.transform.position.z > Drone.transform.position.z);
 		Assert.Equal(9, Fired("bala basicCannon(Clone)", 5));
+		Assert.True(first == null);
 		Input.SetAxis("Fire1", 0);
 		Assert.True(Reloading(0));
 		Engine.Run(3);
@@ -250,5 +255,30 @@ public class BattleTests : Game
 		Engine.Run(3);
 		Assert.Equal(0, camera.GetComponent<camController>().maxDistToTarget);
 		Assert.Equal(Drone.transform.position.z, camera.position.z, 0);
+	}
+
+	[Fact]
+	public void EffectsFlashFadeGrowAndExpire()
+	{
+		ToBattle(() => Assert.True(Find("background").GetComponent<scrollTex>().materialObj.mainTextureOffset.x > 0.05f));
+		Quiet();
+		Light flash = Drone.GetComponent<dronePlayer>().slots[0].Cast<Transform>().Single().Cast<Transform>().Single(part => part.name == "flash").light;
+		Input.SetAxis("Fire1", 1);
+		for (int i = 0; i < 60 && !flash.enabled; i++)
+			Engine.Step();
+		Input.SetAxis("Fire1", 0);
+		Assert.InRange(flash.intensity, 1.8f, 2);
+		Engine.Run(0.3f);
+		Assert.False(flash.enabled);
+		GameObject field = At(Drone.GetComponent<dronePlayer>().weapons[7].GetComponent<rbemp>().bala.GetComponent<plasmaBall>().explo, Vector3.zero);
+		GameObject blast = At(Enemy(0).GetComponent<AIDrone1>().explo, Vector3.zero);
+		GameObject debris = At(Enemy(6).GetComponent<AIDronePezao>().explo, Vector3.zero);
+		Engine.Run(0.5f);
+		Assert.True(field.transform.localScale.x > 5 && field.light.intensity < 0.6f && field.light.range > 10);
+		Assert.True(blast.audio.isPlaying && blast.audio.pitch >= 0.8f && blast.audio.pitch <= 1.2f);
+		Assert.All(blast.transform.Cast<Transform>().Concat(debris.transform.Cast<Transform>()), piece => Assert.NotEqual(Vector3.zero, piece.position));
+		Engine.Run(2.6f);
+		Assert.True(field == null && blast == null && debris == null);
+		Assert.Equal(15, Vector3.Distance(Find("dust").transform.position, new Vector3(0, 1, -22)), 1);
 	}
 }

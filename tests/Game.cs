@@ -104,11 +104,22 @@ public abstract class Game
 		Engine.Step();
 	}
 
-	/// <summary>A copy of enemy prefab kind (in the spawners' order) at x, z, in the given state.</summary>
+	/// <summary>The enemy prefab of that kind, in the spawners' order.</summary>
+	protected static GameObject Enemy(int kind) => Engine.Objects.First(o => o.name == "insta1").GetComponent<insta>().enemies[kind];
+
+	/// <summary>The projectile prefab that a gun or enemy prefab fires.</summary>
+	protected static GameObject Projectile(GameObject shooter)
+	{
+		MonoBehaviour script = shooter.GetComponent<MonoBehaviour>();
+		return (GameObject)script.GetType().GetField("bala").GetValue(script);
+	}
+
+	protected static GameObject At(GameObject prefab, Vector3 position) => (GameObject)UnityEngine.Object.Instantiate(prefab, position, Quaternion.identity);
+
+	/// <summary>A copy of enemy prefab kind at x, z, in the given state.</summary>
 	protected static GameObject Spawn(int kind, float x, float z, string state)
 	{
-		GameObject prefab = Engine.Objects.First(o => o.name == "insta1").GetComponent<insta>().enemies[kind];
-		GameObject enemy = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, prefab.transform.position.y, z), Quaternion.identity);
+		GameObject enemy = At(Enemy(kind), new Vector3(x, Enemy(kind).transform.position.y, z));
 		foreach (MonoBehaviour script in Scripts(enemy))
 			script.GetType().GetField("state")?.SetValue(script, state);
 		return enemy;

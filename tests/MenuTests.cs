@@ -27,6 +27,7 @@ public class MenuTests : Game
 		Transform menu = Find("menu").transform;
 		Assert.Equal(0, Find("flash").renderer.material.color.a);
 		Click("options");
+		Assert.Equal(1, Find("options").renderer.material.color.a);
 		Engine.Run(0.2f);
 		Click("creditos");
 		Engine.Run(1.5f);
@@ -65,6 +66,7 @@ public class MenuTests : Game
 		Click("audio");
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal("sound on", Find("icon").GetComponent<GUITexture>().texture.name);
+		Assert.Equal(0.5f, Find("audio").guiTexture.color.r);
 	}
 
 	[Fact]
