@@ -45,22 +45,25 @@ namespace UnityEngine
 
 		public AnimationState this[string name] => States().TryGetValue(name, out AnimationState state) ? state : null;
 
-		/// <summary>Starts the state, from 0 if it was stopped, and stops the others; a playing state goes on as it is.</summary>
+		/// <summary>Starts the state, from 0 if it was stopped; a playing state goes on as it is.</summary>
 		public bool Play(string animation)
 		{
 			AnimationState chosen = this[animation];
 			if (chosen == null)
 				return false;
-			foreach (AnimationState state in States().Values)
-				state.playing = state == chosen && state.playing;
 			if (!chosen.playing)
 				chosen.time = 0;
 			chosen.playing = true;
 			return true;
 		}
 
-		/// <summary>As Play; the fade itself is left out.</summary>
-		public void CrossFade(string animation, float fadeLength) => Play(animation);
+		/// <summary>As Play, and stops the others; the fade itself is left out.</summary>
+		public void CrossFade(string animation, float fadeLength)
+		{
+			foreach (AnimationState state in States().Values)
+				state.playing = state == this[animation] && state.playing;
+			Play(animation);
+		}
 
 		internal void Advance(float deltaTime)
 		{
