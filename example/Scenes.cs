@@ -64,7 +64,9 @@ public static class Scenes
 		GameObject camera = Make("Main Camera", null, 0, 0, -10);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
-		camera.AddComponent<AudioSource>().clip = Clip("music", 60);
+		AudioSource music = camera.AddComponent<AudioSource>();
+		music.clip = Clip("music", 60);
+		music.volume = 0;
 		camera.AddComponent<soundController>();
 		return camera;
 	}
