@@ -226,7 +226,7 @@ public class BattleTests : Game
 		Input.SetAxis("Fire2", 1);
 		Engine.Run(0.5f);
 		Assert.True(ball.enabled);
-		Assert.Empty(Engine.Objects.Where(o => o.name == "plasmaBall(Clone)"));
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "plasmaBall(Clone)");
 		Engine.Run(0.6f);
 		Input.SetAxis("Fire2", 0);
 		Assert.False(ball.enabled);

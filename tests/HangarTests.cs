@@ -93,7 +93,7 @@ public class HangarTests : Game
 		Owning(20000, 1, 2, 3, 4, 5, 6, 7, 9);
 		ToHangar();
 		Click("shopItems/10");
-		Assert.Empty(Page.calls.Where(call => call.Contains("WeaponMaster")));
+		Assert.DoesNotContain(Page.calls, call => call.Contains("WeaponMaster"));
 		Click("buy");
 		Assert.Contains("kongregate.stats.submit(\"WeaponMaster\", 1)", Page.calls);
 	}
