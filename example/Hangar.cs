@@ -24,7 +24,7 @@ public static class Hangar
 		for (int i = 0; i < 14; i++)
 			hangar.infoGroups[i] = Hidden(Scenes.Text("info" + i, root, 0, 2, Item(i)).gameObject);
 		Upgrades(hangar, root);
-		Equipment(hangar, Scenes.Make("equipment", root, 8, 0, 0).transform);
+		Equipment(hangar, Scenes.Make("equipment screen", root, 8, 0, 0).transform);
 		string[] actions = { "buy", "save", "exit", "init", "shop", "equipment", "helpShop", "helpShop2", "helpShop3", "helpEquipment", "helpEquipment2", "helpEquipment3" };
 		for (int i = 0; i < actions.Length; i++)
 			Scenes.Button(actions[i], hangar.gameObject, root, 4, 2 - i * 0.5f);

@@ -134,6 +134,7 @@ public class HangarTests : Game
 		gameManager.acquiredGuns[1] = 2;
 		ToHangar();
 		Press("equipment");
+		Assert.True(Hangar.transform.position.x < -7);
 		Click("slots/0");
 		Click("guns/4");
 		Click("equip");
