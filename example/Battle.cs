@@ -346,7 +346,7 @@ public static class Battle
 		Wall(0, -43, 60, 6);
 		Wall(-26, -22, 6, 38);
 		Wall(24, -22, 6, 38);
-		Scenes.Text("leftValue", null, 0, 5, "0").transform.localPosition = new Vector3(-8, 5, -16);
+		Scenes.Text("leftValue", null, -8, 5, "0");
 		GameObject[] enemies = Enemies();
 		float[,] spawns = { { -26, -15, 90 }, { 24, -15, -90 }, { 0, -1, 180 }, { 0, -43, 0 }, { -26, -30, 90 }, { 24, -30, -90 } };
 		for (int i = 0; i < 6; i++)
