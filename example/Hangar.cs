@@ -22,10 +22,14 @@ public static class Hangar
 		hangar.iconShopEquips = Group("shopItems", "setWeaponInfo", hangar, root, 0, 14);
 		hangar.infoGroups = new GameObject[14];
 		for (int i = 0; i < 14; i++)
-			hangar.infoGroups[i] = Hidden(Scenes.Text("info" + i, root, 0, 2, Item(i)).gameObject);
+		{
+			hangar.infoGroups[i] = Scenes.Text("info" + i, root, 0, 2, Item(i)).gameObject;
+			Scenes.Button("buy", hangar.gameObject, hangar.infoGroups[i].transform, 2, 0);
+			Hidden(hangar.infoGroups[i]);
+		}
 		Upgrades(hangar, root);
 		Equipment(hangar, Scenes.Make("equipment screen", root, 8, 0, 0).transform);
-		string[] actions = { "buy", "save", "exit", "init", "shop", "equipment", "helpShop", "helpShop2", "helpShop3", "helpEquipment", "helpEquipment2", "helpEquipment3" };
+		string[] actions = { "save", "exit", "init", "shop", "equipment", "helpShop", "helpShop2", "helpShop3", "helpEquipment", "helpEquipment2", "helpEquipment3" };
 		for (int i = 0; i < actions.Length; i++)
 			Scenes.Button(actions[i], hangar.gameObject, root, 4, 2 - i * 0.5f);
 	}
@@ -37,10 +41,9 @@ public static class Hangar
 		return id < 11 ? "armor " + (id - 8) : new[] { "speed", "hp", "shield" }[id - 11];
 	}
 
-	static GameObject Hidden(GameObject group)
+	static void Hidden(GameObject group)
 	{
-		group.active = false;
-		return group;
+		group.SetActiveRecursively(false);
 	}
 
 	/// <summary>Display models by id, plain objects named after the items.</summary>
@@ -93,8 +96,8 @@ public static class Hangar
 		hangar.values = new TextMesh[5];
 		hangar.costs = new TextMesh[5];
 		string[] rows = { "damage", "clipSize", "fireRate", "reload", "special" };
-		hangar.statsGroup = Hidden(Scenes.Make("stats", root, 0, 0, 0));
-		hangar.specialGroup = Hidden(Scenes.Make("special", root, 0, 0, 0));
+		hangar.statsGroup = Scenes.Make("stats", root, 0, 0, 0);
+		hangar.specialGroup = Scenes.Make("special", root, 0, 0, 0);
 		GameObject[][] meters = new GameObject[5][];
 		for (int i = 0; i < 5; i++)
 		{
@@ -110,12 +113,15 @@ public static class Hangar
 		hangar.metersReload = meters[3];
 		hangar.metersSpecial = meters[4];
 		hangar.stringSpecial = Scenes.Text("special name", hangar.specialGroup.transform, -2, -2, "");
-		hangar.bonusGroup = Hidden(Scenes.Make("bonus", root, 0, 0, 0));
+		hangar.bonusGroup = Scenes.Make("bonus", root, 0, 0, 0);
 		Transform bonus = hangar.bonusGroup.transform;
 		hangar.valueBonus = Scenes.Text("bonus value", bonus, -1, 0, "");
 		hangar.costBonus = Scenes.Text("bonus cost", bonus, 0, 0, "");
 		hangar.metersBonus = Meters("bonus meter", bonus, 0);
 		Scenes.Button("bonusPlus", hangar.gameObject, bonus, 3, 0);
+		Hidden(hangar.statsGroup);
+		Hidden(hangar.specialGroup);
+		Hidden(hangar.bonusGroup);
 	}
 
 	/// <summary>The drone with its six mounts, the slot and gun groups, and the counters of the guns owned more than once.</summary>

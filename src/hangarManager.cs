@@ -1007,6 +1007,7 @@ public class hangarManager : MonoBehaviour
             infoGroups[lastItem].SetActiveRecursively(false);
             statsGroup.SetActiveRecursively(false);
             specialGroup.SetActiveRecursively(false);
+            bonusGroup.SetActiveRecursively(false);
             UnityEngine.Object.Destroy(actualWeapon);
         }
     }

@@ -74,6 +74,21 @@ public class HangarTests : Game
 	}
 
 	[Fact]
+	public void NothingIsBoughtOrUpgradedWithNoItemChosen()
+	{
+		Owning(20000);
+		ToHangar();
+		Assert.Null(Program.Find("damagePlus"));
+		Click("shopItems/4");
+		Click("shopItems/4");
+		Assert.Null(Program.Find("buy"));
+		Click("shopItems/12");
+		Click("shopItems/12");
+		Assert.Null(Program.Find("bonusPlus"));
+		Assert.Equal(20000, gameManager.cash);
+	}
+
+	[Fact]
 	public void AMultiCopyGunStopsAtFourOnBothCounters()
 	{
 		Owning(10000);
