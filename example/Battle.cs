@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene "main", the battle: a floor on layer 8 from x -30 to 30 and z -47 to 3, "bounds" trigger walls
-/// along its edges with the six spawners inside them, the drone in the middle and a camera looking down on
-/// it. Projectiles fly along their own x axis, so every muzzle is turned to point that axis forward.
+/// Scene "main", the battle: a floor on layer 8 from x -30 to 30 and z -47 to 3 with a solid rim, "bounds"
+/// trigger walls along its edges with the six spawners inside them, the drone in the middle and a camera
+/// looking down on it. Projectiles fly along their own x axis, so every muzzle is turned to point that axis forward.
 /// </summary>
 public static class Battle
 {
@@ -151,8 +151,9 @@ public static class Battle
 		drone.escudoTransform = Make("shield", body.transform, 0, 0, 0).transform;
 		drone.escudoTransform.gameObject.active = false;
 		drone.slots = new Transform[6];
+		float[] across = { 0, 0, -0.4f, 0.4f, -0.8f, 0.8f };
 		for (int i = 0; i < 6; i++)
-			drone.slots[i] = Make("slot" + i, body.transform, i * 0.4f - 1, 0.5f, 0).transform;
+			drone.slots[i] = Make("slot" + i, body.transform, across[i], 0.5f, i == 1 ? -0.4f : 0).transform;
 		drone.weapons = Guns();
 		drone.coletaneaLoops = new[] { Scenes.Clip("loop 1", 120), Scenes.Clip("loop 2", 120) };
 		drone.armorMaterial = new[] { new Material { name = "armor 1" }, new Material { name = "armor 2" } };
@@ -332,6 +333,12 @@ public static class Battle
 		return wall;
 	}
 
+	/// <summary>A solid edge of the floor that holds the drone in.</summary>
+	static void Rim(float x, float z, float width, float depth)
+	{
+		Box(Make("rim", null, x, 1, z), width, 4, depth, false);
+	}
+
 	static void Point(string tag, float x, float z)
 	{
 		Make(tag, null, x, 0.75f, z).tag = tag;
@@ -346,6 +353,10 @@ public static class Battle
 		Wall(0, -43, 60, 6);
 		Wall(-26, -22, 6, 38);
 		Wall(24, -22, 6, 38);
+		Rim(0, 3.5f, 62, 1);
+		Rim(0, -47.5f, 62, 1);
+		Rim(-30.5f, -22, 1, 50);
+		Rim(30.5f, -22, 1, 50);
 		Scenes.Text("leftValue", null, -8, 5, "0");
 		GameObject[] enemies = Enemies();
 		float[,] spawns = { { -26, -15, 90 }, { 24, -15, -90 }, { 0, -1, 180 }, { 0, -43, 0 }, { -26, -30, 90 }, { 24, -30, -90 } };
@@ -485,7 +496,7 @@ public static class Battle
 		ai.hp = hp;
 		ai.cash = cash;
 		ai.bala = bullet;
-		ai.torso = Make("torso", enemy.transform, 0, 1, 0).transform;
+		ai.torso = Make("torso", enemy.transform, 0, 0, 0).transform;
 		ai.balaPosit = new[] { Muzzle(ai.torso, -0.5f, 0, 1.5f), Muzzle(ai.torso, 0.5f, 0, 1.5f) };
 		ai.balaFlash = new[] { Tinted(ai.balaPosit[0].gameObject, "tank flash"), Tinted(ai.balaPosit[1].gameObject, "tank flash") };
 		ai.esteira = Scenes.Paint(Make("tracks", enemy.transform, 0, -0.5f, 0), "tracks");

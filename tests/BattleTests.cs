@@ -104,6 +104,11 @@ public class BattleTests : Game
 		Engine.Run(1);
 		Input.SetAxis("Vertical", 0);
 		Assert.Equal(start.z + 4, Drone.transform.position.z, 0);
+		Input.SetAxis("Horizontal", 1);
+		Engine.Run(12);
+		Input.SetAxis("Horizontal", 0);
+		Assert.InRange(Drone.transform.position.x, -30, -29);
+		Assert.Equal(start.y, Drone.transform.position.y, 2);
 		Camera camera = Camera.main;
 		Vector3 right = camera.WorldToScreenPoint(Drone.transform.position + new Vector3(5, 0, 0));
 		Input.SetMousePosition(right.x, right.y);
@@ -137,8 +142,13 @@ public class BattleTests : Game
 		ToBattle(() => { });
 		Quiet();
 		Input.SetAxis("Fire1", 1);
-		Engine.Run(0.6f);
-		GameObject first = Engine.Objects.Single(o => o.name == "bala basicCannon(Clone)");
+		GameObject first = null;
+		for (int i = 0; i < 60 && first == null; i++)
+		{
+			Engine.Step();
+			first = Engine.Objects.SingleOrDefault(o => o.name == "bala basicCannon(Clone)");
+		}
+		Assert.Equal(Drone.transform.position.x, first.transform.position.x, 1);
 		Assert.True(first.transform.position.z > Drone.transform.position.z);
 		Assert.Equal(9, Fired("bala basicCannon(Clone)", 5));
 		Assert.True(first == null);

@@ -110,7 +110,10 @@ public class EnemyTests : Game
 			HashSet<GameObject> before = new HashSet<GameObject>(Engine.Objects);
 			Engine.Step();
 			foreach (GameObject shot in Engine.Objects.Where(o => o.name == "balaBasica(Clone)" && !before.Contains(o)))
+			{
+				Assert.InRange(shot.transform.position.y, 0, Drone.transform.position.y * 2);
 				muzzles.Add(Vector3.Distance(shot.transform.position, tank.balaPosit[0].position) < Vector3.Distance(shot.transform.position, tank.balaPosit[1].position) ? 0 : 1);
+			}
 			arrived |= centres.Any(centre => Vector3.Distance(centre.transform.position, tank.transform.position) < 3);
 		}
 		Assert.True(arrived);
@@ -257,6 +260,17 @@ public class EnemyTests : Game
 		Assert.True(Find("Main Camera/flash").renderer.material.color.a > 0.5f);
 		Engine.Run(1.1f);
 		Assert.Equal("menuInit", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ALostWaveSpawnsNothingAfterTheGameOver()
+	{
+		ToBattle(() => gameManager.onda = 5);
+		Drone.SendMessage("morrer");
+		Engine.Run(3.1f);
+		Assert.Equal("menuInit", Application.loadedLevelName);
+		Engine.Run(3);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("inimigo"));
 	}
 
 	[Fact]

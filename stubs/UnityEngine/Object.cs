@@ -177,6 +177,14 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 	}
 
+	/// <summary>Thrown when a script uses an object that has been destroyed.</summary>
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message)
+		{
+		}
+	}
+
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;

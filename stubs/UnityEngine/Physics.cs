@@ -37,7 +37,7 @@ namespace UnityEngine
 		/// <summary>Whether the last Move ended resting on a solid collider.</summary>
 		public bool isGrounded => grounded;
 
-		/// <summary>Moves the object, but not down into a solid collider under it.</summary>
+		/// <summary>Moves the object, but not into a solid collider: down onto one it stops on it, sideways against one it stops.</summary>
 		public void Move(Vector3 motion)
 		{
 			float bottom = Min.y;
@@ -54,7 +54,23 @@ namespace UnityEngine
 						grounded = true;
 					}
 				}
+			foreach (Collider wall in Physics.Solid())
+				if (wall != this && !Inside(wall, Vector3.zero))
+				{
+					if (Inside(wall, new Vector3(motion.x, 0, 0)))
+						target.x = transform.position.x;
+					if (Inside(wall, new Vector3(0, 0, motion.z)))
+						target.z = transform.position.z;
+				}
 			transform.position = target;
+		}
+
+		/// <summary>Whether this box, shifted, would overlap the other by more than a touch.</summary>
+		bool Inside(Collider other, Vector3 shift)
+		{
+			const float touch = 1e-3f;
+			Vector3 min = Min + shift + Vector3.one * touch, max = Max + shift - Vector3.one * touch;
+			return Overlap(min, max, other.Min, other.Max);
 		}
 	}
 
