@@ -63,8 +63,8 @@ public static class Program
 			Engine.Click(Find(words[1]));
 		else if (words[0] == "click" && words.Length == 2)
 			Console.WriteLine("no object " + words[1]);
-		else if (words[0] == "axis" && words.Length == 3)
-			Input.SetAxis(words[1], Number(words[2]));
+		else if (words[0] == "axis" && words.Length >= 3)
+			Input.SetAxis(string.Join(" ", words, 1, words.Length - 2), Number(words[words.Length - 1]));
 		else if (words[0] == "mouse" && words.Length == 3)
 			Input.SetMousePosition(Number(words[1]), Number(words[2]));
 		else if (words[0] == "wait" && words.Length == 2)

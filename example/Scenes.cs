@@ -67,6 +67,7 @@ public static class Scenes
 		AudioSource music = camera.AddComponent<AudioSource>();
 		music.clip = Clip("music", 60);
 		music.volume = 0;
+		music.Play();
 		camera.AddComponent<soundController>();
 		return camera;
 	}

@@ -18,6 +18,10 @@ public class MenuTests : Game
 		Assert.Equal("menuInit", Application.loadedLevelName);
 		Engine.Run(1);
 		Assert.Single(Engine.Objects, o => o.name == "gameManager");
+		AudioSource music = Find("Main Camera").audio;
+		Assert.True(music.isPlaying);
+		Engine.Run(2);
+		Assert.Equal(1, music.volume);
 	}
 
 	[Fact]
