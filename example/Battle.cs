@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Scene "main", the battle: a floor on layer 8 from x -30 to 30 and z -47 to 3 with a solid rim, "bounds"
 /// trigger walls along its edges with the six spawners inside them, the drone in the middle and a camera
-/// looking down on it. Projectiles fly along their own x axis, so every muzzle is turned to point that axis forward.
+/// looking down on it. Projectiles fly along their own x axis, so every muzzle is turned to point that axis
+/// forward.
 /// </summary>
 public static class Battle
 {

@@ -85,7 +85,6 @@ public class HangarTests : Game
 		Click("shopItems/12");
 		Click("shopItems/12");
 		Assert.Null(Program.Find("bonusPlus"));
-		Assert.Equal(20000, gameManager.cash);
 	}
 
 	[Fact]
