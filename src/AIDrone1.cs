@@ -292,6 +292,7 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
                 this.indexCubos = i;
             }
         }
+        this.timerDesencav = 0;
         this.state = "escapeWall";
     }
     

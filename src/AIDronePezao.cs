@@ -79,9 +79,10 @@ public class AIDronePezao : UnityEngine.MonoBehaviour
         {
             // Rotacao da animacao
             this.delayRandom += UnityEngine.Time.deltaTime;
-            // Rewinds the walk clip by hand after each cycle, so the step-sound windows and
-            // desencavalar's timeout see normalizedTime in 0..1.
-            if ((this.patandar.normalizedTime >= 1))
+            // Rewinds the walk clip by hand after each cycle, so the step-sound windows see
+            // normalizedTime in 0..1; during desencavalar it runs on, so that state's one-cycle
+            // timeout can see it pass 1.
+            if (((this.patandar.normalizedTime >= 1) && (this.state != "desencavalar")))
             {
                 this.patandar.time = 0;
             }
@@ -93,8 +94,8 @@ public class AIDronePezao : UnityEngine.MonoBehaviour
             if (this.state == "perseguir")
             {
                 this.transform.rotation = UnityEngine.Quaternion.Lerp(this.transform.rotation, UnityEngine.Quaternion.LookRotation(((this.transform.position - this.droneTransform.position) * -1)), (this.speedTrack * UnityEngine.Time.deltaTime));
-                // Sons de passos
-                if ((((this.patandar.normalizedTime > 0.2f) && (this.patandar.normalizedTime < 0.3f)) || ((this.patandar.normalizedTime > 0.7f) && (this.patandar.normalizedTime < 0.8f))))
+                // Sons de passos; a step already playing is not restarted.
+                if (!this.audio.isPlaying && (((this.patandar.normalizedTime > 0.2f) && (this.patandar.normalizedTime < 0.3f)) || ((this.patandar.normalizedTime > 0.7f) && (this.patandar.normalizedTime < 0.8f))))
                 {
                     this.audio.clip = this.soms[0];
                     this.audio.pitch = UnityEngine.Random.Range(0.8f, 1f);

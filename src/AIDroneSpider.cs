@@ -321,6 +321,7 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 				indexCubos = i;
 			}
 		}
+		timerDesencav = 0;
 		state = "escapeWall";
 	}
 

@@ -200,10 +200,11 @@ void OnLevelWasLoaded(int lvl){
 	// Level 1 is the battle scene; other levels only keep the saved state.
 	if(lvl==1){
 	leftVal=GameObject.Find("leftValue").GetComponent(typeof(TextMesh)) as TextMesh;
-	// Tagged objects come back in no fixed order, so spawn identifies the insta1 to insta3 points
-	// by name rather than by index. At least six objects must carry the tag, and instas must hold
-	// at least six entries.
+	// Tagged objects come back in no fixed order, so they are sorted by name: the waves that
+	// search only the first five points for insta2 then always find it. At least six objects must
+	// carry the tag, and instas must hold at least six entries.
 	instasGO=GameObject.FindGameObjectsWithTag("Finish");
+	System.Array.Sort(instasGO,(a,b)=>string.CompareOrdinal(a.name,b.name));
 		for(int i=0;i<6;i++){
 		instas[i]=instasGO[i].GetComponent(typeof (insta)) as insta;
 		}

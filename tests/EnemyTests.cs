@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -230,6 +231,32 @@ public class EnemyTests : Game
 		Assert.Equal(1, PlayerPrefs.GetInt("gc"));
 		Assert.Contains("kongregate.stats.submit(\"GameCompleted\", 1)", Page.calls);
 		Assert.Contains("kongregate.stats.submit(\"Day\", 30)", Page.calls);
+	}
+
+	[Fact]
+	public void TheTankWaveFindsItsSpawnerWhereverTheTagSearchPutsIt()
+	{
+		ToBattle(() =>
+		{
+			gameManager.onda = 24;
+			SwapSpawnerNames();
+		});
+		Assert.Equal(1, Count("tank2(Clone)"));
+	}
+
+	/// <summary>Has the battle scene swap the names of its second and sixth spawners once built, so the tag search hands insta2 back last.</summary>
+	static void SwapSpawnerNames()
+	{
+		var scenes = (List<(string name, System.Action build)>)typeof(Engine).GetField("scenes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		int main = scenes.FindIndex(scene => scene.name == "main");
+		System.Action build = scenes[main].build;
+		scenes[main] = ("main", () =>
+		{
+			build();
+			GameObject second = GameObject.Find("insta2");
+			GameObject.Find("insta6").name = "insta2";
+			second.name = "insta6";
+		});
 	}
 
 	[Fact]
