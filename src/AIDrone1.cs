@@ -282,7 +282,7 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
         // it was.
         this.distToCubo = float.PositiveInfinity;
         float auxDist = new float();
-        var totalCubos = UnityScript.Lang.Extensions.get_length(this.cubos);
+        var totalCubos = this.cubos.Length;
         for (int i = 0; (i < totalCubos); i = (i + 1))
         {
             auxDist = UnityEngine.Vector3.Distance(this.transform.position, this.cubos[i].transform.position);

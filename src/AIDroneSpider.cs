@@ -312,7 +312,7 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 		float length;
 		// Nearest-point search; with an empty cubos indexCubos keeps its old value.
 		distToCubo = System.Single.PositiveInfinity;
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) cubos); i = i + 1)
+		for (int i = 0; i < cubos.Length; i = i + 1)
 		{
 			length = UnityEngine.Vector3.Distance(this.transform.position, cubos[i].transform.position);
 			if (length < distToCubo)

@@ -60,7 +60,7 @@ public class peao : UnityEngine.MonoBehaviour
 					waitTime = false;
 					// Range with ints excludes the top, so index stays inside arrayCubo; an empty
 					// array would give 0 and fail below.
-					index = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array) arrayCubo));
+					index = UnityEngine.Random.Range(0, arrayCubo.Length);
 				}
 			}
 			else if (UnityEngine.Vector3.Distance(this.transform.position, arrayCubo[index].transform.position) < 1)
@@ -128,7 +128,7 @@ public class peao : UnityEngine.MonoBehaviour
 		// Touching another enemy sends the saw to a new random point with a spark.
 		if (col.tag == "peao" || col.tag == "inimigo")
 		{
-			index = UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length((System.Array) arrayCubo));
+			index = UnityEngine.Random.Range(0, arrayCubo.Length);
 			UnityEngine.Object.Instantiate(sparkBasico, (this.transform.position + col.transform.position) * 0.5F, this.transform.rotation);
 			delayTimer = 0;
 		}
