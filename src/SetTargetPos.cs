@@ -39,8 +39,4 @@ public class SetTargetPos : MonoBehaviour
 		ft = forcaTreme;
 	}
 
-	public void Main ()
-	{
-	}
-
 }

@@ -19,8 +19,4 @@ public class barreiraBalas : MonoBehaviour
 		}
 	}
 
-	public void Main ()
-	{
-	}
-
 }

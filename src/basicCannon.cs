@@ -124,8 +124,4 @@ public class basicCannon : MonoBehaviour
 	{
 		rendererGui = rGui;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -43,8 +43,4 @@ public class botaoRadioMor : MonoBehaviour
 			obj.SendMessage (messageToObj, -1, SendMessageOptions.DontRequireReceiver);
 	}
 
-	public void Main ()
-	{
-	}
-
 }

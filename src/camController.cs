@@ -78,8 +78,4 @@ public class camController : MonoBehaviour
 		stateFlash = 1;
 	}
 
-	public void Main ()
-	{
-	}
-
 }

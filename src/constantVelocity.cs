@@ -38,8 +38,4 @@ public class constantVelocity : MonoBehaviour
 		v = vec;
 	}
 
-	public void Main ()
-	{
-	}
-
 }

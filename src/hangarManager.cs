@@ -1647,8 +1647,4 @@ public class hangarManager : MonoBehaviour
     {
         gameManager.saveGame();
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -311,8 +311,4 @@ public class roboTanque : MonoBehaviour
 			state = "andar";
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

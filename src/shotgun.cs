@@ -108,8 +108,4 @@ public class shotgun : MonoBehaviour
 	{
 		rendererGui = rGui;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
