@@ -139,7 +139,7 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
                             this.transform.rotation = UnityEngine.Quaternion.Lerp(this.transform.rotation, UnityEngine.Quaternion.LookRotation(((this.transform.position - this.droneTransform.position) * -1)), (this.speedTrack * UnityEngine.Time.deltaTime));
                             // Strafes sideways with dirCirc as -1 or +1 while facing the player,
                             // which circles it.
-                            this.transform.Translate((this.speedMove * ((float)(this.dirCirc)) * UnityEngine.Time.deltaTime), 0, 0);
+                            this.transform.Translate((this.speedMove * this.dirCirc * UnityEngine.Time.deltaTime), 0, 0);
                             this.timerRandomShoot += UnityEngine.Time.deltaTime;
                             // Band checks: below 4 it backs off, above 7 it chases, and between
                             // them it may start a burst.
@@ -224,14 +224,14 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
     {
         // Bullet yaw is jittered by an integer in [-randomRotB, randomRotB); the int Range
         // excludes the maximum, so with 3 that is -3..2 degrees.
-        UnityEngine.Object.Instantiate(this.bala, this.balaPosit.position, UnityEngine.Quaternion.Euler((this.balaPosit.eulerAngles + new UnityEngine.Vector3(0, UnityEngine.Random.Range((0 - this.randomRotB), this.randomRotB), 0))));
+        UnityEngine.Object.Instantiate(this.bala, this.balaPosit.position, UnityEngine.Quaternion.Euler((this.balaPosit.eulerAngles + new UnityEngine.Vector3(0, UnityEngine.Random.Range(-this.randomRotB, this.randomRotB), 0))));
         this.timerShoot = 0;
     }
     
     public virtual void randomDir()
     {
         // Sign of an int in [-10,10). Mathf.Sign returns 1 for 0, so +1 comes up 11 times in 20.
-        this.dirCirc = ((int)(UnityEngine.Mathf.Sign(((float)(UnityEngine.Random.Range((0 - 10), 10))))));
+        this.dirCirc = (int)UnityEngine.Mathf.Sign(UnityEngine.Random.Range(-10, 10));
         this.timerDir = 0;
     }
     
@@ -283,7 +283,7 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
         this.distToCubo = float.PositiveInfinity;
         float auxDist = new float();
         var totalCubos = this.cubos.Length;
-        for (int i = 0; (i < totalCubos); i = (i + 1))
+        for (int i = 0; (i < totalCubos); i++)
         {
             auxDist = UnityEngine.Vector3.Distance(this.transform.position, this.cubos[i].transform.position);
             if ((auxDist < this.distToCubo))
@@ -378,7 +378,7 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
                     // blocks restarting one midway. During recuar it never triggers.
                     if ((this.timerDesencav <= 0))
                     {
-                        this.dirDesencav = ((int)(UnityEngine.Mathf.Sign(((float)(UnityEngine.Random.Range((0 - 10), 10))))));
+                        this.dirDesencav = (int)UnityEngine.Mathf.Sign(UnityEngine.Random.Range(-10, 10));
                         this.state = "desencavalar";
                     }
                 }

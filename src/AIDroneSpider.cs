@@ -312,7 +312,7 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 		float length;
 		// Nearest-point search; with an empty cubos indexCubos keeps its old value.
 		distToCubo = System.Single.PositiveInfinity;
-		for (int i = 0; i < cubos.Length; i = i + 1)
+		for (int i = 0; i < cubos.Length; i++)
 		{
 			length = UnityEngine.Vector3.Distance(this.transform.position, cubos[i].transform.position);
 			if (length < distToCubo)
@@ -378,9 +378,9 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 
 	public virtual void atirar()
 	{
-		tirosRajada = tirosRajada + 1;
+		tirosRajada++;
 		// Yaw spread is an int in -randomRotB..randomRotB-1, i.e. -3..2 degrees by default.
-		UnityEngine.Object.Instantiate(bala, balaPosit.position, UnityEngine.Quaternion.Euler(balaPosit.eulerAngles + new UnityEngine.Vector3(0, UnityEngine.Random.Range(0 - randomRotB, randomRotB), 0)));
+		UnityEngine.Object.Instantiate(bala, balaPosit.position, UnityEngine.Quaternion.Euler(balaPosit.eulerAngles + new UnityEngine.Vector3(0, UnityEngine.Random.Range(-randomRotB, randomRotB), 0)));
 		timerShoot = 0;
 	}
 }

@@ -37,9 +37,9 @@ public class basicCannon : MonoBehaviour
 		{
 			// Each upgrade level adds 2 damage; level 3 gives 16. The value is published for
 			// enemies to read on hit.
-			dano = checked((10 + (2 * gameManager.propsBC[0])));
+			dano = 10 + (2 * gameManager.propsBC[0]);
 			gameManager.dbasicCannon = dano;
-			bpc = checked((10 + (2 * gameManager.propsBC[1])));
+			bpc = 10 + (2 * gameManager.propsBC[1]);
 			// Fire interval shrinks 0.05 s per level: 0.5 at level 0, 0.25 at level 5; level 10
 			// would make it 0 and the animation speed divide by zero.
 			fireRate = (0.5f - (0.05f * gameManager.propsBC[2]));
@@ -50,17 +50,17 @@ public class basicCannon : MonoBehaviour
 		}
 		else if ((gameObject.name == "smg(Clone)"))
 		{
-			dano = checked((8 + (2 * gameManager.propsSMG[0])));
+			dano = 8 + (2 * gameManager.propsSMG[0]);
 			gameManager.dsmg = dano;
-			bpc = checked((40 + (4 * gameManager.propsSMG[1])));
+			bpc = 40 + (4 * gameManager.propsSMG[1]);
 			fireRate = (0.1f - (0.01f * gameManager.propsSMG[2]));
 			speedReload = (3f - (0.2f * gameManager.propsSMG[3]));
 		}
 		else if ((gameObject.name == "superCannon(Clone)"))
 		{
-			dano = checked((100 + (10 * gameManager.propsSC[0])));
+			dano = 100 + (10 * gameManager.propsSC[0]);
 			gameManager.dsuperCannon = dano;
-			bpc = checked((10 + (3 * gameManager.propsSC[1])));
+			bpc = 10 + (3 * gameManager.propsSC[1]);
 			fireRate = (0.5f - (0.05f * gameManager.propsSC[2]));
 			speedReload = (4f - (0.4f * gameManager.propsSC[3]));
 			animation[animate].speed = (0.5f / fireRate);
@@ -71,7 +71,7 @@ public class basicCannon : MonoBehaviour
 	public virtual void Update()
 	{
 		// Firing and reloading freeze while timeScale is below 1.
-		if (!(Time.timeScale < 1f))
+		if (Time.timeScale >= 1f)
 		{
 			tfire += Time.deltaTime;
 			// Auto-reload on an empty magazine; esvaziamos is set and cleared in the same block.
@@ -83,7 +83,7 @@ public class basicCannon : MonoBehaviour
 				esvaziamos = false;
 				rendererGui.material.color = new Color(0f, 0f, 1f, 0.77f);
 			}
-			if ((!isreload && (Input.GetAxis("Fire1") != 0) && !(tfire < fireRate) && (actualBullets > 0)))
+			if ((!isreload && (Input.GetAxis("Fire1") != 0) && tfire >= fireRate && (actualBullets > 0)))
 			{
 				if ((animate != string.Empty))
 				{
@@ -93,8 +93,8 @@ public class basicCannon : MonoBehaviour
 				flashObj.SendMessage("piscar");
 				tfire = 0f;
 				audio.PlayOneShot(soms[0]);
-				UnityEngine.Object.Instantiate(bala, positBala.position, Quaternion.Euler((positBala.eulerAngles + new Vector3(0f, UnityEngine.Random.Range((0 - rndRotBullet), rndRotBullet), 0f))));
-				actualBullets = checked((actualBullets - 1));
+				UnityEngine.Object.Instantiate(bala, positBala.position, Quaternion.Euler((positBala.eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-rndRotBullet, rndRotBullet), 0f))));
+				actualBullets--;
 			}
 			// Manual reload only when the magazine isn't full.
 			if ((!isreload && (Input.GetAxis("Reload") != 0) && (actualBullets < bpc)))

@@ -282,7 +282,7 @@ public class dronePlayer : MonoBehaviour{
 			timerApanhar = 0;// 0.5 seg de invencibilidade frame
 			if(hp < 0)
 				hp = 0;// dont show negative total
-			float temp = (float)hp/(float)maxHp;// update novo hp
+			float temp = (float)hp/maxHp;// update novo hp
 			var temp2 = pivotEner.localScale;
 			temp2.x = temp;
 			pivotEner.localScale = temp2;

@@ -1480,7 +1480,7 @@ public class hangarManager : MonoBehaviour
             Camera.main.SendMessage("fadeOut");
             stateFlash = 1;
             podemos = false;
-            yield return new WaitForSeconds((float)2);
+            yield return new WaitForSeconds(2);
             Application.LoadLevel("main");
         }
 

@@ -41,7 +41,7 @@ public class plasmaBall : MonoBehaviour
 	}
 	
 	public virtual void OnTriggerEnter (Collider col){
-		if(!(timerDest > 0)){
+		if(timerDest <= 0){
 			if(col.tag == "inimigo" || col.tag == "peao" || col.tag == "bounds" || col.tag == "tanque"){
 				atingido = col.gameObject;
 				// Explodes before the direct damage; the struck object is stored so the blast

@@ -42,12 +42,12 @@ public class rbemp : MonoBehaviour
 
 	public virtual void Start()
 	{
-		dano = checked((10000 + (1000 * gameManager.propsRbemp[0])));
+		dano = 10000 + (1000 * gameManager.propsRbemp[0]);
 		gameManager.drbemp = dano;
-		bpc = checked((1 + gameManager.propsRbemp[1]));
+		bpc = 1 + gameManager.propsRbemp[1];
 		// Cooldown in seconds: 10 minus the upgrade level, so level 3 gives 7 s.
-		fireRate = checked((10 - gameManager.propsRbemp[2]));
-		speedReload = checked((30 - (2 * gameManager.propsRbemp[3])));
+		fireRate = 10 - gameManager.propsRbemp[2];
+		speedReload = 30 - (2 * gameManager.propsRbemp[3]);
 		actualBullets = bpc;
 		// Starts with tfire equal to fireRate so the first shot needs no wait.
 		tfire = fireRate;
@@ -55,7 +55,7 @@ public class rbemp : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(Time.timeScale < 1f))
+		if (Time.timeScale >= 1f)
 		{
 			tfire += Time.deltaTime;
 			if ((!esvaziamos && (!isreload && (actualBullets <= 0))))
@@ -81,7 +81,7 @@ public class rbemp : MonoBehaviour
 					// The firing effect is parented to the weapon so it follows the muzzle.
 					balaObj = (UnityEngine.Object.Instantiate(fogoTiro, positBala.position, positBala.rotation) as GameObject);
 					balaObj.transform.parent = transform;
-					actualBullets = checked((actualBullets - 1));
+					actualBullets--;
 					ColorSet.a = 0;
 					mat.SetColor("_TintColor", ColorSet);
 					tfire = 0f;
@@ -93,7 +93,7 @@ public class rbemp : MonoBehaviour
 					fakeBall.renderer.enabled = false;
 				}
 			}
-			else if ((!atacando && !isreload && (Input.GetAxis("Fire2") != 0) && !(tfire < fireRate) && (actualBullets > 0)))
+			else if ((!atacando && !isreload && (Input.GetAxis("Fire2") != 0) && tfire >= fireRate && (actualBullets > 0)))
 			{
 				delayAttack = 0f;
 				atacando = true;

@@ -60,7 +60,7 @@ public class roboTanque : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		yield return new WaitForSeconds((float)0.1);
+		yield return new WaitForSeconds(0.1f);
 		droneTransform = dronePlayer.droneObj.transform;
 		pronto = true;
 		cubos = GameObject.FindGameObjectsWithTag("centroStage");
@@ -197,8 +197,8 @@ public class roboTanque : MonoBehaviour
 	{
 		fa[indexTiro] = 0.35f;
 		balaFlash[indexTiro].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, fa[indexTiro]));
-		UnityEngine.Object.Instantiate(bala, balaPosit[indexTiro].position, Quaternion.Euler((balaPosit[indexTiro].eulerAngles + new Vector3(0f, UnityEngine.Random.Range((0 - randomRotB), randomRotB), 0f))));
-		indexTiro = checked((indexTiro + 1));
+		UnityEngine.Object.Instantiate(bala, balaPosit[indexTiro].position, Quaternion.Euler((balaPosit[indexTiro].eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-randomRotB, randomRotB), 0f))));
+		indexTiro++;
 		if ((indexTiro > 1))
 		{
 			indexTiro = 0;
@@ -212,7 +212,7 @@ public class roboTanque : MonoBehaviour
 	{
 		if ((state != "init"))
 		{
-			hp = checked((hp - qtd));
+			hp = hp - qtd;
 			if (((hp <= 0) && !morto))
 			{
 				gameManager.addCash(cash);
@@ -228,7 +228,7 @@ public class roboTanque : MonoBehaviour
 	{
 		if ((state != "init"))
 		{
-			hp = checked((hp - qtd));
+			hp = hp - qtd;
 			if ((hp <= 0))
 			{
 				morrer();

@@ -34,9 +34,9 @@ public class rocketLauncher : MonoBehaviour
 
 	public virtual void Start()
 	{
-		dano = checked((600 + (40 * gameManager.propsRL[0])));
+		dano = 600 + (40 * gameManager.propsRL[0]);
 		gameManager.drocketLauncher = dano;
-		bpc = checked((6 + gameManager.propsRL[1]));
+		bpc = 6 + gameManager.propsRL[1];
 		fireRate = (0.5f - (0.05f * gameManager.propsRL[2]));
 		// Reload drops 0.6 s per level: 8 s at level 0, 5 s at level 5.
 		speedReload = (8f - (0.6f * gameManager.propsRL[3]));
@@ -45,7 +45,7 @@ public class rocketLauncher : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(Time.timeScale < 1f))
+		if (Time.timeScale >= 1f)
 		{
 			tfire += Time.deltaTime;
 			if ((!esvaziamos && (!isreload && (actualBullets <= 0))))
@@ -56,7 +56,7 @@ public class rocketLauncher : MonoBehaviour
 				esvaziamos = false;
 				rendererGui.material.color = new Color(0f, 0f, 1f, 0.77f);
 			}
-			if ((!isreload && (Input.GetAxis("Fire2") != 0) && !(tfire < fireRate) && (actualBullets > 0)))
+			if ((!isreload && (Input.GetAxis("Fire2") != 0) && tfire >= fireRate && (actualBullets > 0)))
 			{
 				tfire = 0f;
 				if ((forcaRecuo != 0))
@@ -67,16 +67,16 @@ public class rocketLauncher : MonoBehaviour
 				}
 				audio.PlayOneShot(soms[0]);
 				UnityEngine.Object.Instantiate(bala, positBala[indexCano].position, positBala[indexCano].rotation);
-				actualBullets = checked((actualBullets - 1));
+				actualBullets--;
 				// Cycles through the barrels and wraps after the last, so any positBala length of
 				// at least one works.
-				if ((indexCano == checked((positBala.Length - 1))))
+				if ((indexCano == positBala.Length - 1))
 				{
 					indexCano = 0;
 				}
 				else
 				{
-					indexCano = checked((indexCano + 1));
+					indexCano++;
 				}
 			}
 			if ((!isreload && (Input.GetAxis("Reload") != 0) && (actualBullets < bpc)))

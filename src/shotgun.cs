@@ -36,21 +36,21 @@ public class shotgun : MonoBehaviour
 
 	public virtual void Start()
 	{
-		dano = checked((10 + gameManager.propsShotgun[0]));
+		dano = 10 + gameManager.propsShotgun[0];
 		gameManager.dshotgun = dano;
-		bpc = checked((8 + gameManager.propsShotgun[1]));
+		bpc = 8 + gameManager.propsShotgun[1];
 		// Fire interval drops 0.1 s per level from 1 s; level 10 would remove the delay.
 		fireRate = (1f - (0.1f * gameManager.propsShotgun[2]));
 		speedReload = (4f - (0.2f * gameManager.propsShotgun[3]));
 		// The constructor's 5 pellets are overwritten: 4 plus the upgrade level, so level 2 fires
 		// 6.
-		qtdShells = checked((4 + gameManager.propsShotgun[4]));
+		qtdShells = 4 + gameManager.propsShotgun[4];
 		actualBullets = bpc;
 	}
 
 	public virtual void Update()
 	{
-		if (!(Time.timeScale < 1f))
+		if (Time.timeScale >= 1f)
 		{
 			tfire += Time.deltaTime;
 			if ((!esvaziamos && (!isreload && (actualBullets <= 0))))
@@ -61,7 +61,7 @@ public class shotgun : MonoBehaviour
 				esvaziamos = false;
 				rendererGui.material.color = new Color(0f, 0f, 1f, 0.77f);
 			}
-			if ((!isreload && (Input.GetAxis("Fire1") != 0) && !(tfire < fireRate) && (actualBullets > 0)))
+			if ((!isreload && (Input.GetAxis("Fire1") != 0) && tfire >= fireRate && (actualBullets > 0)))
 			{
 				if ((animate != string.Empty))
 				{
@@ -73,15 +73,15 @@ public class shotgun : MonoBehaviour
 				// A fixed recoil of 2 opposite the barrel direction is applied on every shot.
 				dronePlayer.droneObj.SendMessage("empurrar", (transform.forward * -2f));
 				audio.PlayOneShot(soms[0]);
-				for (int i = 0; (i < qtdShells); i = checked((i + 1)))
+				for (int i = 0; (i < qtdShells); i++)
 				{
-					bulletInstantiated = (UnityEngine.Object.Instantiate(bala, positBala.position, Quaternion.Euler((positBala.eulerAngles + new Vector3(0f, UnityEngine.Random.Range((0 - rndRotBullet), rndRotBullet), 0f)))) as GameObject);
+					bulletInstantiated = (UnityEngine.Object.Instantiate(bala, positBala.position, Quaternion.Euler((positBala.eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-rndRotBullet, rndRotBullet), 0f)))) as GameObject);
 					rndPos = UnityEngine.Random.Range(-0.2f, 0.2f);
 					// Sideways offset of ±0.25 and forward offset of ±0.2 in the pellet's own
 					// space keep pellets from spawning on one point.
 					bulletInstantiated.transform.Translate(UnityEngine.Random.Range(-0.25f, 0.25f), 0f, rndPos);
 				}
-				actualBullets = checked((actualBullets - 1));
+				actualBullets--;
 			}
 			if ((!isreload && (Input.GetAxis("Reload") != 0) && (actualBullets < bpc)))
 			{

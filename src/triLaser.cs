@@ -41,7 +41,7 @@ public class triLaser : MonoBehaviour
 			gameManager.dlaser = dano;
 			bpc = 30 + (6 * gameManager.propsLaser [1]);
 			fireRate = 0.5f - (0.04f * gameManager.propsLaser [2]);
-			speedReload = 4 - (0.4f * (float)gameManager.propsLaser [3]);
+			speedReload = 4 - (0.4f * gameManager.propsLaser [3]);
 			sizeLaser = 1 + gameManager.propsLaser [4];
 			actualBullets = bpc;
 		} else if (gameObject.name == "triLaser(Clone)") {
@@ -49,7 +49,7 @@ public class triLaser : MonoBehaviour
 			gameManager.dtriLaser = dano;
 			bpc = 40 + (8 * gameManager.propsTL [1]);
 			fireRate = 0.3f - (0.04f * gameManager.propsTL [2]);
-			speedReload = 4 - (0.4f * (float)gameManager.propsTL [3]);
+			speedReload = 4 - (0.4f * gameManager.propsTL [3]);
 			sizeLaser = 1 + gameManager.propsTL [4];
 			actualBullets = bpc;
 		}
