@@ -281,9 +281,8 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
         // Linear scan for the nearest centroStage object. With no such objects indexCubos stays as
         // it was.
         this.distToCubo = float.PositiveInfinity;
-        float auxDist = new float();
-        var totalCubos = this.cubos.Length;
-        for (int i = 0; (i < totalCubos); i++)
+        float auxDist;
+        for (int i = 0; (i < this.cubos.Length); i++)
         {
             auxDist = UnityEngine.Vector3.Distance(this.transform.position, this.cubos[i].transform.position);
             if ((auxDist < this.distToCubo))

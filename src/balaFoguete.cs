@@ -41,8 +41,7 @@ public class balaFoguete : MonoBehaviour
 		// The guard keeps a trigger hit and the timed fuse from exploding twice.
 		if (!explodiu) {
 			explodiu = true;
-			Collider[] hitColliders = null;
-			hitColliders = Physics.OverlapSphere (transform.position, radiusExplo);
+			Collider[] hitColliders = Physics.OverlapSphere (transform.position, radiusExplo);
 			for (var i = 0; i < hitColliders.Length; i++)
 				if (hitColliders [i].tag != "Player" && hitColliders [i].gameObject != atingido)
 					hitColliders [i].SendMessage ("addDano", (int)(gameManager.drocketLauncher - (Vector3.Distance (transform.position, hitColliders [i].transform.position) * 50)), SendMessageOptions.DontRequireReceiver);

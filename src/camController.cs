@@ -25,28 +25,24 @@ public class camController : MonoBehaviour
 		if (stateFlash == 1) {
 			if (flashMesh.material.color.a < 1) {
 				// Alpha changes by one per second, so a full fade takes about one second.
-				float a = flashMesh.material.color.a + Time.deltaTime;
 				Color color = flashMesh.material.color;
-				color.a = a;
+				color.a += Time.deltaTime;
 				flashMesh.material.color = color;
 			} else {
-				var aa = 1;
-				Color color2 = flashMesh.material.color;
-				color2.a = aa;
-				flashMesh.material.color = color2;
+				Color color = flashMesh.material.color;
+				color.a = 1;
+				flashMesh.material.color = color;
 				stateFlash = 0;
 			}
 		} else if (stateFlash == 2) {
 			if (flashMesh.material.color.a > 0) {
-				float ab = flashMesh.material.color.a - Time.deltaTime;
-				Color color3 = flashMesh.material.color;
-				color3.a = ab;
-				flashMesh.material.color = color3;
+				Color color = flashMesh.material.color;
+				color.a -= Time.deltaTime;
+				flashMesh.material.color = color;
 			} else {
-				var a2 = 0;
-				Color color4 = flashMesh.material.color;
-				color4.a = a2;
-				flashMesh.material.color = color4;
+				Color color = flashMesh.material.color;
+				color.a = 0;
+				flashMesh.material.color = color;
 				stateFlash = 0;
 			}
 		}

@@ -67,24 +67,24 @@ public class dronePlayer : MonoBehaviour{
 		waveClear2.text = (gameManager.onda+1).ToString("D2");
 		
 		// instantiate nas armas com a configuraÁ„o espec¡fica (pos e escala)
-		GameObject temp = null;
+		GameObject weapon = null;
 		// Six slots; equipedGuns, slots, iconSlots and iconStateWeapon must each have at least 6
 		// entries, and -1 means an empty slot.
 		for(int i=0;i<6;i++){
 			if(gameManager.equipedGuns[i] != -1){
-				temp = Instantiate(weapons[gameManager.equipedGuns[i]],slots[i].position,slots[i].rotation) as GameObject;
-				temp.transform.parent = slots[i];
-				temp.transform.localScale = new Vector3(1,1,1);
+				weapon = Instantiate(weapons[gameManager.equipedGuns[i]],slots[i].position,slots[i].rotation) as GameObject;
+				weapon.transform.parent = slots[i];
+				weapon.transform.localScale = new Vector3(1,1,1);
 				// Weapons 7 and 6 get their own local offsets inside the slot.
 				if(gameManager.equipedGuns[i] == 7 ){
-					Vector3 pos = temp.transform.localPosition;
+					Vector3 pos = weapon.transform.localPosition;
 					pos.y = -0.2f+1;
-					temp.transform.localPosition = pos;
+					weapon.transform.localPosition = pos;
 				}
 				if(gameManager.equipedGuns[i] == 6 ){
-					temp.transform.localPosition = new Vector3(0,1,+0.2f);
+					weapon.transform.localPosition = new Vector3(0,1,+0.2f);
 				}
-				temp.SendMessage("setGui", iconStateWeapon[i]);
+				weapon.SendMessage("setGui", iconStateWeapon[i]);
 				iconSlots[i].enabled = true;
 				iconSlots[i].material.mainTexture = textureIcons[gameManager.equipedGuns[i]];
 			}
@@ -165,16 +165,14 @@ public class dronePlayer : MonoBehaviour{
 		// flash lasts about 0.8 s, then it is clamped to 0 and the state goes back to 2.
 		if(flashLight == 0){// fazer efeito de O-O-O-OFF pro screenSpace
 			if(flashMesh.renderer.material.color.a > 0){
-				float alp = flashMesh.renderer.material.color.a - Time.deltaTime;
-				var temp = flashMesh.renderer.material.color;
-				temp.a =  alp ;
-				flashMesh.renderer.material.color = temp;
+				var color = flashMesh.renderer.material.color;
+				color.a -= Time.deltaTime;
+				flashMesh.renderer.material.color = color;
 			}
 			else{
-				int newAlp = 0;
-				var temp2 = flashMesh.renderer.material.color;
-				temp2.a = newAlp;
-				flashMesh.renderer.material.color = temp2;
+				var color = flashMesh.renderer.material.color;
+				color.a = 0;
+				flashMesh.renderer.material.color = color;
 				flashLight = 2;
 			}
 		}
@@ -220,10 +218,9 @@ public class dronePlayer : MonoBehaviour{
 			timerLeftEscudo -= Time.deltaTime;
 			escudoTransform.LookAt(cam.transform.position);// look at camera
 			// % e diminui escala da barra
-			var temp = timerLeftEscudo/maxShield;
-			var temp2 = pivotShield.localScale;
-			temp2.x = temp;
-			pivotShield.localScale = temp2;
+			var scale = pivotShield.localScale;
+			scale.x = timerLeftEscudo/maxShield;
+			pivotShield.localScale = scale;
 			// -------
 			delayShield += Time.deltaTime;
 			// While the shield is up, delayShield is a one-second text tick and is set back to 0
@@ -245,10 +242,9 @@ public class dronePlayer : MonoBehaviour{
 			if(delayShield > 20)
 				delayShield = 20;// 20 e n ativa se parado
 			// Recharge bar is delayShield over 20: after 5 seconds it is 0.25 wide.
-			var t = delayShield/20;
-			var t2 = pivotShield.localScale;
-			t2.x = t;
-			pivotShield.localScale = t2;
+			var scale = pivotShield.localScale;
+			scale.x = delayShield/20;
+			pivotShield.localScale = scale;
 		}
 	}
 	
@@ -282,10 +278,9 @@ public class dronePlayer : MonoBehaviour{
 			timerApanhar = 0;// 0.5 seg de invencibilidade frame
 			if(hp < 0)
 				hp = 0;// dont show negative total
-			float temp = (float)hp/maxHp;// update novo hp
-			var temp2 = pivotEner.localScale;
-			temp2.x = temp;
-			pivotEner.localScale = temp2;
+			var scale = pivotEner.localScale;
+			scale.x = (float)hp/maxHp;// update novo hp
+			pivotEner.localScale = scale;
 			enerText.text = hp+"/"+maxHp;
 		}
 		// Sits outside the damage branch, so any call with hp already at 0 calls morrer again.

@@ -166,18 +166,15 @@ public class hangarManager : MonoBehaviour
         {
             if (flashMesh.material.color.a < 1)
             {
-                var i = flashMesh.material.color.a + Time.deltaTime;
                 var c = flashMesh.material.color;
-                c.a = i;
+                c.a += Time.deltaTime;
                 flashMesh.material.color = c;
             }
             else
             {
                 // Alpha can overshoot 1 in the last frame, so it is set exactly to 1.
-                int a6;
-                a6 = 1;
                 var c = flashMesh.material.color;
-                c.a = a6;
+                c.a = 1;
                 flashMesh.material.color = c;
                 stateFlash = 0;
             }
@@ -188,18 +185,15 @@ public class hangarManager : MonoBehaviour
             {
                 if (flashMesh.material.color.a > 0)
                 {
-                    var i = flashMesh.material.color.a - Time.deltaTime;
                     var c = flashMesh.material.color;
-                    c.a = i;
+                    c.a -= Time.deltaTime;
                     flashMesh.material.color = c;
                 }
                 else
                 {
                     // Alpha can undershoot 0 in the last frame, so it is set exactly to 0.
-                    int a8;
-                    a8 = 0;
                     var c = flashMesh.material.color;
-                    c.a = a8;
+                    c.a = 0;
                     flashMesh.material.color = c;
                     stateFlash = 0;
                 }
@@ -766,9 +760,7 @@ public class hangarManager : MonoBehaviour
     /// </summary>
     public virtual void buy()
     {
-        int item;
-        item = default(int);
-        item = lastItem;
+        int item = lastItem;
         if (item == 1)
         {
             if (gameManager.cash >= 1000)
@@ -882,10 +874,8 @@ public class hangarManager : MonoBehaviour
         updateXP();
         // setWeaponInfo runs again so the stats panel appears once the item is owned.
         setWeaponInfo(lastItem);
-        bool allAcquired;
-        allAcquired = true;
-        int k;
-        k = 0;
+        bool allAcquired = true;
+        int k = 0;
         // Checks ids 0 to 10. The portal stat is reported only when every one of them has at least
         // one copy.
         while (k < 11)
@@ -1034,8 +1024,7 @@ public class hangarManager : MonoBehaviour
     /// </summary>
     public virtual void bonusMeterUpdate()
     {
-        int guia;
-        guia = default(int);
+        int guia = 0;
         if (lastItem == 11)
         {
             guia = 0;
@@ -1049,8 +1038,7 @@ public class hangarManager : MonoBehaviour
             guia = 2;
         }
 
-        int k;
-        k = 0;
+        int k = 0;
         // Lights one segment for each level owned, up to 5. It never switches segments off, so
         // callers depend on resetMeters having run first.
         while (k < 5)
@@ -1066,8 +1054,7 @@ public class hangarManager : MonoBehaviour
 
     public virtual void resetMeters()
     {
-        int k;
-        k = 0;
+        int k = 0;
         while (k < 5)
         {
             metersDamage[k].renderer.material = matOff;
@@ -1329,8 +1316,7 @@ public class hangarManager : MonoBehaviour
     public virtual void equip()
     {
         bool equipable = false;
-        int qtdEquiped;
-        qtdEquiped = default(int);
+        int qtdEquiped = 0;
         // Slot compatibility. Slot 0 takes ids 0, 3 and 6, slot 1 takes 4 and 7, and slots 2 and
         // up take 1, 2 and 5. Ids 8 and up are armor and are accepted whatever the slot, because
         // they change the drone material instead of a mount.
@@ -1360,8 +1346,7 @@ public class hangarManager : MonoBehaviour
 
         // Counts how many of the six slots already hold this weapon id. Empty slots hold -1, so
         // with arma at -1 every empty slot is counted, but the check below skips -1.
-        int kk;
-        kk = 0;
+        int kk = 0;
         while (kk < 6)
         {
             if (gameManager.equipedGuns[kk] == arma)
@@ -1418,9 +1403,8 @@ public class hangarManager : MonoBehaviour
                 // offsets, so both places must be changed together.
                 if (arma == 7)
                 {
-                    var zm = 0.8f;
                     var c = weaponsInDrone[slot].transform.localPosition;
-                    c.y = zm;
+                    c.y = 0.8f;
                     weaponsInDrone[slot].transform.localPosition = c;
                 }
                 else
@@ -1611,9 +1595,8 @@ public class hangarManager : MonoBehaviour
                 weaponsInDrone[d].transform.localScale = new Vector3(1, 1, 1);
                 if (gameManager.equipedGuns[d] == 7)
                 {
-                    var zm = 0.8f;
                     var c = weaponsInDrone[d].transform.localPosition;
-                    c.y = zm;
+                    c.y = 0.8f;
                     weaponsInDrone[d].transform.localPosition = c;
                 }
                 else

@@ -32,7 +32,7 @@ public class kongregateAPI : MonoBehaviour
         
         // The userInfoString is a single, pipe (|) delineated string.
         // We split it into its component pieces.
-        string[] userInfoArray= ((string)userInfoString).Split(new char[]{ '|' }[0]);
+        string[] userInfoArray= ((string)userInfoString).Split('|');
         
         // Save the player information to their own variables. The first entry is
         // parsed into our integer UserID. The token is read first, so a short string

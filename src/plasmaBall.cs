@@ -53,8 +53,7 @@ public class plasmaBall : MonoBehaviour
 	}
 	
 	public virtual void explodir (){
-		float dam;
-		dam = gameManager.drbemp;
+		float dam = gameManager.drbemp;
 		// Guards against a second trigger in the same frame exploding again.
 		if(!explodiu){
 			explodiu = true;

@@ -151,8 +151,7 @@ public class roboTanque : MonoBehaviour
 				if ((delayStates > 1f))
 				{
 					delayStates = 0f;
-					int sorteio;
-					sorteio = UnityEngine.Random.Range(0, 10);
+					int sorteio = UnityEngine.Random.Range(0, 10);
 					if ((sorteio == 3))
 					{
 						state = "rajada";

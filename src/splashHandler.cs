@@ -31,27 +31,23 @@ public class splashHandler : MonoBehaviour
 	public virtual void Update (){
 		if(stateFlash == 1){
 			if(flashMesh.material.color.a < 1){
-				var vec= (flashMesh.material.color.a + Time.deltaTime);
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a += Time.deltaTime;
 				flashMesh.material.color = newColor;
 			} else {
-				var vec= 1;
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a = 1;
 				flashMesh.material.color = newColor;
 				stateFlash = 0;
 			}
 		} else if(stateFlash == 2){
 			if(flashMesh.material.color.a > 0){
-				var vec= (flashMesh.material.color.a - Time.deltaTime);
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a -= Time.deltaTime;
 				flashMesh.material.color = newColor;
 			} else {
-				var vec= 0;
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a = 0;
 				flashMesh.material.color = newColor;
 				stateFlash = 0;
 			}

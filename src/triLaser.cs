@@ -113,10 +113,8 @@ public class triLaser : MonoBehaviour
 		// The barrel is copied now because Update advances indexCano straight after starting this
 		// coroutine.
 		int index = indexCano;
-		Quaternion rot = new Quaternion ();
-		Vector3 vec = new Vector3 ();
-		rot = positBala [index].rotation;
-		vec = positBala [index].position;
+		Quaternion rot = positBala [index].rotation;
+		Vector3 vec = positBala [index].position;
 		audio.clip = soms [0];
 		audio.pitch = UnityEngine.Random.Range (0.8f, 1.0f);
 		audio.Play ();
