@@ -2,27 +2,27 @@ using System;
 [System.Serializable]
 public class AIDrone1 : UnityEngine.MonoBehaviour
 {
-    public int cash;
-    public int hp;
+    public int cash = 100;
+    public int hp = 40;
     public string state;
     public UnityEngine.GameObject bala;
-    public int randomRotB;
+    public int randomRotB = 3;
     public UnityEngine.Transform balaPosit;
     public UnityEngine.GameObject sparkBasico;
     public UnityEngine.GameObject sparkLaser;
-    public float speedTrack;
-    public float speedMove;
-    public float delayTiro;
+    public float speedTrack = 10;
+    public float speedMove = 6;
+    public float delayTiro = 0.4f;
     public UnityEngine.GameObject explo;
     public UnityEngine.GameObject flyingBot;
     private float distToDrone;
     private UnityEngine.Transform droneTransform;
-    private int dirCirc;
+    private int dirCirc = 1;
     private float timerDir;
     private bool pronto;
     private bool morto;
     private float timerDesencav;
-    private int dirDesencav;
+    private int dirDesencav = 1;
     private UnityEngine.Vector3 dirToCubo;
     private float distToCubo;
     private int indexCubos;
@@ -395,17 +395,5 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
                 this.state = "perseguir";
             }
         }
-    }
-    
-    public AIDrone1()
-    {
-        this.cash = 100;
-        this.hp = 40;
-        this.randomRotB = 3;
-        this.speedTrack = 10;
-        this.speedMove = 6;
-        this.delayTiro = 0.4f;
-        this.dirCirc = 1;
-        this.dirDesencav = 1;
     }
 }

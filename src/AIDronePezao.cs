@@ -7,16 +7,16 @@ using System;
 public class AIDronePezao : UnityEngine.MonoBehaviour
 {
     public UnityEngine.AudioClip[] soms;
-    public int cash;
-    public int hp;
+    public int cash = 500;
+    public int hp = 40;
     public string state;
     public UnityEngine.GameObject ColCab;
     public UnityEngine.GameObject ColPe;
     public UnityEngine.GameObject sparkBasico;
     public UnityEngine.GameObject sparkLaser;
-    public float speedTrack;
-    public float speedMove;
-    public float distToAttack;
+    public float speedTrack = 10;
+    public float speedMove = 6;
+    public float distToAttack = 4.5f;
     public UnityEngine.GameObject explo;
     public UnityEngine.AnimationState patandar;
     public UnityEngine.AnimationState patacar;
@@ -380,14 +380,5 @@ public class AIDronePezao : UnityEngine.MonoBehaviour
         this.patacar.time = 0;
         this.ColCab.active = false;
         this.state = "crush";
-    }
-    
-    public AIDronePezao()
-    {
-        this.cash = 500;
-        this.hp = 40;
-        this.speedTrack = 10;
-        this.speedMove = 6;
-        this.distToAttack = 4.5f;
     }
 }

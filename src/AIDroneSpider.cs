@@ -6,17 +6,17 @@
 [System.Serializable]
 public class AIDroneSpider : UnityEngine.MonoBehaviour
 {
-	public int cash;
-	public int hp;
+	public int cash = 150;
+	public int hp = 40;
 	public string state;
 	public UnityEngine.GameObject bala;
 	public UnityEngine.GameObject sparkBasico;
 	public UnityEngine.GameObject sparkLaser;
-	public int randomRotB;
+	public int randomRotB = 3;
 	public UnityEngine.Transform balaPosit;
-	public float speedTrack;
-	public float speedMove;
-	public float delayTiro;
+	public float speedTrack = 10;
+	public float speedMove = 6;
+	public float delayTiro = 0.4F;
 	public UnityEngine.GameObject explo;
 	public UnityEngine.GameObject flyingBot;
 	private float distToDrone;
@@ -39,17 +39,7 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 	public UnityEngine.AnimationState aranhandar;
 	public UnityEngine.AnimationState aranhatirar;
 	public UnityEngine.AnimationState aranhapular;
-	public float speedAnim;
-	public AIDroneSpider()
-	{
-		cash = 150;
-		hp = 40;
-		randomRotB = 3;
-		speedTrack = 10;
-		speedMove = 6;
-		delayTiro = 0.4F;
-		speedAnim = 1;
-	}
+	public float speedAnim = 1;
 
 	/// <summary>
 	/// Behaviour is gated on pronto, so Update only does the "init" walk for the first 0.5 s while

@@ -15,7 +15,7 @@ public class basicCannon : MonoBehaviour
 	public Transform positBala;
 	public int dano;
 	public float fireRate;
-	public float rndRotBullet;
+	public float rndRotBullet = 3f;
 	public string animate;
 	public GameObject flashObj;
 	public float speedReload;
@@ -25,11 +25,6 @@ public class basicCannon : MonoBehaviour
 	private float treload;
 	private bool isreload;
 	private bool esvaziamos;
-
-	public basicCannon()
-	{
-		rndRotBullet = 3f;
-	}
 
 	public virtual void Start()
 	{

@@ -16,10 +16,6 @@ public class flashGun : MonoBehaviour
 	private Material mat;
 	private Color initColor;
 
-	public flashGun()
-	{
-	}
-
 	public virtual void piscar()
 	{
 		luz.enabled = true;
@@ -57,8 +53,7 @@ public class flashGun : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		// Awake runs after the constructor and supplies the material and tint that Start and piscar
-		// use.
+		// Awake runs before Start and supplies the material and tint that Start and piscar use.
 		mat = renderer.material;
 		initColor = mat.GetColor("_TintColor");
 		ColorSet = initColor;

@@ -4,15 +4,15 @@
 [System.Serializable]
 public class peao : UnityEngine.MonoBehaviour
 {
-	public int cash;
-	public int hp;
+	public int cash = 250;
+	public int hp = 1500;
 	public bool morto;
 	public string state;
 	public UnityEngine.GameObject sparkBasico;
 	public UnityEngine.GameObject sparkLaser;
-	public float delayRandom;
-	public float speedLerp;
-	public float speedMove;
+	public float delayRandom = 1;
+	public float speedLerp = 10;
+	public float speedMove = 6;
 	public UnityEngine.GameObject explo;
 	public UnityEngine.Transform vertRot;
 	public UnityEngine.Transform serra;
@@ -21,14 +21,6 @@ public class peao : UnityEngine.MonoBehaviour
 	private bool waitTime;
 	private float waitFloat;
 	private float delayTimer;
-	public peao()
-	{
-		cash = 250;
-		hp = 1500;
-		delayRandom = 1;
-		speedLerp = 10;
-		speedMove = 6;
-	}
 
 	public virtual void Start()
 	{

@@ -17,7 +17,7 @@ public class rbemp : MonoBehaviour
 	public Transform positBala;
 	public int dano;
 	public float fireRate;
-	public float rndRotBullet;
+	public float rndRotBullet = 3f;
 	public float speedReload;
 	public int bpc;
 	public float forcaRecuo;
@@ -34,11 +34,6 @@ public class rbemp : MonoBehaviour
 	private float delayAttack;
 	private bool atacando;
 	private bool esvaziamos;
-
-	public rbemp()
-	{
-		rndRotBullet = 3f;
-	}
 
 	public virtual void Start()
 	{

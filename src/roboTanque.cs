@@ -10,19 +10,19 @@ using UnityEngine;
 [Serializable]
 public class roboTanque : MonoBehaviour
 {
-	public int cash;
-	public int hp;
+	public int cash = 4000;
+	public int hp = 15000;
 	public bool morto;
 	public string state;
 	public GameObject bala;
 	public GameObject sparkBasico;
 	public GameObject sparkLaser;
-	public int randomRotB;
+	public int randomRotB = 3;
 	public Transform[] balaPosit;
 	public Renderer[] balaFlash;
-	public float speedTrack;
-	public float speedMove;
-	public float delayTiro;
+	public float speedTrack = 10f;
+	public float speedMove = 6f;
+	public float delayTiro = 0.4f;
 	public GameObject explo;
 	public Vector2 speedEsteira;
 	public Renderer esteira;
@@ -41,18 +41,7 @@ public class roboTanque : MonoBehaviour
 	private float veloxRotTorso;
 	private float timerSom;
 	private Quaternion quaTorso;
-	private float[] fa;
-
-	public roboTanque()
-	{
-		cash = 4000;
-		hp = 15000;
-		randomRotB = 3;
-		speedTrack = 10f;
-		speedMove = 6f;
-		delayTiro = 0.4f;
-		fa = new float[2];
-	}
+	private float[] fa = new float[2];
 
 	/// <summary>
 	/// Waits 0.1 s so dronePlayer.droneObj exists before its transform is cached; Update does

@@ -15,7 +15,7 @@ public class rocketLauncher : MonoBehaviour
 	public Transform[] positBala;
 	public int dano;
 	public float fireRate;
-	public float rndRotBullet;
+	public float rndRotBullet = 3f;
 	public float speedReload;
 	public int bpc;
 	public float forcaRecuo;
@@ -26,11 +26,6 @@ public class rocketLauncher : MonoBehaviour
 	private bool isreload;
 	private GameObject balaObj;
 	private bool esvaziamos;
-
-	public rocketLauncher()
-	{
-		rndRotBullet = 3f;
-	}
 
 	public virtual void Start()
 	{

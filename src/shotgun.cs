@@ -9,13 +9,13 @@ using UnityEngine;
 public class shotgun : MonoBehaviour
 {
 	public Renderer rendererGui;
-	public int qtdShells;
+	public int qtdShells = 5;
 	public GameObject bala;
 	public AudioClip[] soms;
 	public Transform positBala;
 	public int dano;
 	public float fireRate;
-	public float rndRotBullet;
+	public float rndRotBullet = 3f;
 	public string animate;
 	public GameObject flashObj;
 	public float speedReload;
@@ -28,12 +28,6 @@ public class shotgun : MonoBehaviour
 	private float rndPos;
 	private bool esvaziamos;
 
-	public shotgun()
-	{
-		qtdShells = 5;
-		rndRotBullet = 3f;
-	}
-
 	public virtual void Start()
 	{
 		dano = 10 + gameManager.propsShotgun[0];
@@ -42,8 +36,7 @@ public class shotgun : MonoBehaviour
 		// Fire interval drops 0.1 s per level from 1 s; level 10 would remove the delay.
 		fireRate = (1f - (0.1f * gameManager.propsShotgun[2]));
 		speedReload = (4f - (0.2f * gameManager.propsShotgun[3]));
-		// The constructor's 5 pellets are overwritten: 4 plus the upgrade level, so level 2 fires
-		// 6.
+		// The default 5 pellets are overwritten: 4 plus the upgrade level, so level 2 fires 6.
 		qtdShells = 4 + gameManager.propsShotgun[4];
 		actualBullets = bpc;
 	}
