@@ -3,20 +3,20 @@ using System.Collections;
 
 [System.Serializable]
 public class dronePlayer : MonoBehaviour{
-	public static GameObject droneObj;		// referÍncia est·tica para as armas
+	public static GameObject droneObj;		// referência estática para as armas
 	public AudioClip[] coletaneaLoops;
 	public GameObject objPause;				// pausa obj (escala 0,0,0)
 	public GameObject endObj;				// fim de onda obj (escala 0,0,0)
 	public TextMesh totalXp;				// text3dMesh do fim de onda pra xp
 	public TextMesh dronesDestroyed;		// text3dMesh do fim de onda pra drones destruidos
 	public TextMesh waveClear1,waveClear2;	// onda atual
-	public GameObject exploPrefab;			// prefab de explosÒo
+	public GameObject exploPrefab;			// prefab de explosão
 	public Renderer flashMesh;				// dano flash no screen space
 	public Renderer droneRenderer;			// renderer do drone pra armadura
 	public Material[] armorMaterial;		// materiais de cada armadura
 	public Material[] iconMaterials;		// materiais de cada armadura icon
-	public Transform[] slots;				// posiÁıes das armas
-	public GameObject[] weapons;			// todas as armas (melee, ranged, mÌsseis)
+	public Transform[] slots;				// posições das armas
+	public GameObject[] weapons;			// todas as armas (melee, ranged, mísseis)
 	public Transform moveTransform;			// tranf referencia pra vetores de movimento
 	public Renderer[] iconStateWeapon;		// renderer do icone de prontidao das weapon
 	public Renderer[] iconSlots;			// renderer dos slots (liga/desliga)
@@ -27,14 +27,14 @@ public class dronePlayer : MonoBehaviour{
 	public Transform pivotShield;			// pivot pra HUD shield
 	public TextMesh shieldText;				// textmesh pra HUD shield
 	public GameObject danoPrefab;			// dano prefab
-	public CharacterController cont;		// char controller pra movimentaÁ„o do drone
+	public CharacterController cont;		// char controller pra movimentação do drone
 	public float speedMove;					// velocidade de movimento
-	public float speedRot;					// velocidade de rotaÁ„o
+	public float speedRot;					// velocidade de rotação
 	public Camera cam;						// referencia da camera
 	public Vector3 vecPos;					// vetor temporario
-	public Ray ray;							// raycast da mouse pra rotaÁ„o
-	public RaycastHit hit;					// raycast hit pra rotaÁ„o
-	public LayerMask layerChao;				// layer do chao pra raycast rotaÁ„o
+	public Ray ray;							// raycast da mouse pra rotação
+	public RaycastHit hit;					// raycast hit pra rotação
+	public LayerMask layerChao;				// layer do chao pra raycast rotação
 	public Transform escudoTransform;		// referencia do obj do escudo
 	private float timerLeftEscudo;			// quanto de escudo ta disponivel
 	private float delayShield;				// tempo de espera pra energia do shield recarregar
@@ -43,13 +43,13 @@ public class dronePlayer : MonoBehaviour{
 	private bool empurrando;				// empurrao = true
 	private float timerEmpurrando;			// tempo de empurrao
 	private float timerApanhar;				// tempo de imunidade de dano e invincibility frames
-	private Vector3 vecEmpurrao;			// vetor do empurr„o atual
+	private Vector3 vecEmpurrao;			// vetor do empurrão atual
 	private SetTargetPos stpObj;			// referencia pra camera para tremer a tela
 	private int maxHp;						// hp maximo
 	private float maxShield;				// qtd maxima do shield
 	private int hp;							// hp do player
 	private bool podePausar;				// a nao ser que seja true nao pausa (evita pausa fora de hora)
-	private bool podeMoverWave;				// move o txt da onda, sƒ quando a onda come·a
+	private bool podeMoverWave;				// move o txt da onda, só quando a onda começa
 	private bool end;						// lerp do textMesh 
 	
 	public IEnumerator Start(){
@@ -66,7 +66,7 @@ public class dronePlayer : MonoBehaviour{
 		waveClear1.text = (gameManager.onda+1).ToString("D2");
 		waveClear2.text = (gameManager.onda+1).ToString("D2");
 		
-		// instantiate nas armas com a configuraÁ„o espec¡fica (pos e escala)
+		// instantiate nas armas com a configuração específica (pos e escala)
 		GameObject weapon = null;
 		// Six slots; equipedGuns, slots, iconSlots and iconStateWeapon must each have at least 6
 		// entries, and -1 means an empty slot.
@@ -92,7 +92,7 @@ public class dronePlayer : MonoBehaviour{
 				iconSlots[i].enabled = false;// quando a arma for -1 desliga
 		}
 		
-		// material Ç especifico pra cada gundam
+		// material é especifico pra cada gundam
 		if(gameManager.equipedArmor == 1){
 			droneRenderer.material = armorMaterial[0];
 			iconRenderer.material = iconMaterials[0];
@@ -130,7 +130,7 @@ public class dronePlayer : MonoBehaviour{
 			endObj.transform.localPosition = Vector3.Lerp(endObj.transform.localPosition,new Vector3(0.2f,-0.2f,8),5*Time.deltaTime);
 		}
 		
-		// pause; verifica por˜ um bollean pra saber se ja le a configuraÁ„o de timescale no coroutine se n„o da lag
+		// pause; verifica por˜ um bollean pra saber se ja le a configuração de timescale no coroutine se não da lag
 		if(Input.GetAxis("Pause") != 0){
 			if(podePausar){
 				if(Time.timeScale < 1){
@@ -183,7 +183,7 @@ public class dronePlayer : MonoBehaviour{
 		else
 			cont.Move((vecEmpurrao+ moveTransform.TransformDirection(new Vector3(Input.GetAxis("Vertical")*speedMove,-10,Input.GetAxis("Horizontal")*speedMove)))*Time.deltaTime);
 			
-		//vetor que pega a posiÁ„o do rato em vector3
+		//vetor que pega a posição do rato em vector3
 		ray = cam.ScreenPointToRay(Input.mousePosition);
 
 		// If the ray misses the floor layer, vecPos keeps its last value, so the drone keeps
@@ -192,7 +192,7 @@ public class dronePlayer : MonoBehaviour{
 			vecPos = hit.point;
 			vecPos.y = transform.position.y;
 		}
-		//rotaÁ„o
+		//rotação
 		transform.rotation = Quaternion.Lerp(transform.rotation,Quaternion.LookRotation((transform.position - vecPos)*-1),speedRot*Time.deltaTime);
 		
 		if(empurrando){
@@ -210,7 +210,7 @@ public class dronePlayer : MonoBehaviour{
 		// allow float drift), no shield is up and the Shield axis is held.
 		if(!escudoAtivado && delayShield > 19.95f && Input.GetAxis("Shield") > 0){ // escudo ativa 20 em 20
 			escudoAtivado = true;
-			timerLeftEscudo = maxShield;// onde o shield apareceu vai virar % e prontidao pra ativaÁ„o 
+			timerLeftEscudo = maxShield;// onde o shield apareceu vai virar % e prontidao pra ativação 
 			escudoTransform.gameObject.active = true;
 			shieldText.text = maxShield+"/"+maxShield;
 		}
@@ -229,7 +229,7 @@ public class dronePlayer : MonoBehaviour{
 				shieldText.text = Mathf.Ceil(timerLeftEscudo)+"/"+maxShield;
 				delayShield = 0;
 			}
-			if(timerLeftEscudo <= 0){//chegou a 0 tempo/escala - DesativaÁ„o do escudo
+			if(timerLeftEscudo <= 0){//chegou a 0 tempo/escala - Desativação do escudo
 				escudoAtivado = false;
 				escudoTransform.gameObject.active = false;
 				delayShield = 0;
@@ -237,7 +237,7 @@ public class dronePlayer : MonoBehaviour{
 			}
 				
 		}
-		else if (!escudoAtivado){//as Á recarregando a prontidao de reaÁ„o do escudo
+		else if (!escudoAtivado){//as Á recarregando a prontidao de reação do escudo
 			delayShield += Time.deltaTime;//escala e texto 20 segundoos isso
 			if(delayShield > 20)
 				delayShield = 20;// 20 e n ativa se parado
@@ -273,7 +273,7 @@ public class dronePlayer : MonoBehaviour{
 	public void addDano(int qtd){
 		// Damage is ignored while the shield is up or within 0.5 s of the last hit; the death
 		// check below still runs.
-		if(!escudoAtivado && timerApanhar > 0.5f){ //sem escudo #e n„o ta apanhando 
+		if(!escudoAtivado && timerApanhar > 0.5f){ //sem escudo #e não ta apanhando 
 			hp -= qtd;
 			timerApanhar = 0;// 0.5 seg de invencibilidade frame
 			if(hp < 0)

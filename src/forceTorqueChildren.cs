@@ -13,8 +13,8 @@ public class forceTorqueChildren : MonoBehaviour {
 			if(a.rigidbody){
 				// Random.Range takes the two limits in either order, so x and z fall between -f
 				// and +f while y falls between f.y and f.y+50.
-				a.rigidbody.AddForce(Random.Range(f.x,-f.x),Random.Range(f.y,f.y+50),Random.Range(f.z,-f.z));//forÁa excessiva no objeto
-				a.rigidbody.AddTorque(Random.Range(t.x,-t.x),Random.Range(t.y,-t.y),Random.Range(t.z,-t.z));//rotaÁ„o no obj
+				a.rigidbody.AddForce(Random.Range(f.x,-f.x),Random.Range(f.y,f.y+50),Random.Range(f.z,-f.z));//força excessiva no objeto
+				a.rigidbody.AddTorque(Random.Range(t.x,-t.x),Random.Range(t.y,-t.y),Random.Range(t.z,-t.z));//rotação no obj
 			}
 			
 		}
