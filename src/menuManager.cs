@@ -44,27 +44,23 @@ public class menuManager : MonoBehaviour
 			// Alpha rises by one per second, so a full fade takes about one second, matching the
 			// one-second waits before level loads.
 			if(flashMesh.material.color.a < 1){
-				var vec= (flashMesh.material.color.a + Time.deltaTime);
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a += Time.deltaTime;
 				flashMesh.material.color = newColor;
 			} else {
-				var vec= 1;
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a = 1;
 				flashMesh.material.color = newColor;
 				stateFlash = 0;
 			}
 		} else if(stateFlash == 2){
 			if(flashMesh.material.color.a > 0){
-				var vec= (flashMesh.material.color.a - Time.deltaTime);
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a -= Time.deltaTime;
 				flashMesh.material.color = newColor;
 			} else {
-				var vec= 0;
 				var newColor= flashMesh.material.color;
-				newColor.a = vec;
+				newColor.a = 0;
 				flashMesh.material.color = newColor;
 				stateFlash = 0;
 			}
