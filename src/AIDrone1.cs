@@ -47,7 +47,6 @@ public class AIDrone1 : UnityEngine.MonoBehaviour
         this.droneTransform = dronePlayer.droneObj.transform;
         this.cubos = UnityEngine.GameObject.FindGameObjectsWithTag("centroStage");
         this.pronto = true;
-        yield break;
     }
     
     public virtual void Update()

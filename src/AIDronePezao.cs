@@ -51,7 +51,6 @@ public class AIDronePezao : UnityEngine.MonoBehaviour
         this.droneTransform = dronePlayer.droneObj.transform;
         this.cubos = UnityEngine.GameObject.FindGameObjectsWithTag("centroStage");
         this.pronto = true;
-        yield break;
     }
     
     public virtual void Update()

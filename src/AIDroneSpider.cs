@@ -301,7 +301,7 @@ public class AIDroneSpider : UnityEngine.MonoBehaviour
 	{
 		float length;
 		// Nearest-point search; with an empty cubos indexCubos keeps its old value.
-		distToCubo = System.Single.PositiveInfinity;
+		distToCubo = float.PositiveInfinity;
 		for (int i = 0; i < cubos.Length; i++)
 		{
 			length = UnityEngine.Vector3.Distance(this.transform.position, cubos[i].transform.position);
