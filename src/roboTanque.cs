@@ -41,7 +41,7 @@ public class roboTanque : MonoBehaviour
 	private float veloxRotTorso;
 	private float timerSom;
 	private Quaternion quaTorso;
-	private float[] fa = new float[2];
+	private float[] flashAlpha = new float[2];
 
 	/// <summary>
 	/// Waits 0.1 s so dronePlayer.droneObj exists before its transform is cached; Update does
@@ -83,10 +83,10 @@ public class roboTanque : MonoBehaviour
 			torso.rotation = torsoRot;
 			// Flash alpha falls 3 per second, so a 0.35 flash from atira fades out in about 0.12
 			// s.
-			fa[0] = (fa[0] - (3f * Time.deltaTime));
-			fa[1] = (fa[1] - (3f * Time.deltaTime));
-			balaFlash[0].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, fa[0]));
-			balaFlash[1].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, fa[1]));
+			flashAlpha[0] = (flashAlpha[0] - (3f * Time.deltaTime));
+			flashAlpha[1] = (flashAlpha[1] - (3f * Time.deltaTime));
+			balaFlash[0].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, flashAlpha[0]));
+			balaFlash[1].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, flashAlpha[1]));
 			if ((state == "andar"))
 			{
 				if ((timerSom > 0.34f))
@@ -183,8 +183,8 @@ public class roboTanque : MonoBehaviour
 	/// </summary>
 	public virtual void atira()
 	{
-		fa[indexTiro] = 0.35f;
-		balaFlash[indexTiro].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, fa[indexTiro]));
+		flashAlpha[indexTiro] = 0.35f;
+		balaFlash[indexTiro].material.SetColor("_TintColor", new Color(1f, 0.2f, 0.13f, flashAlpha[indexTiro]));
 		UnityEngine.Object.Instantiate(bala, balaPosit[indexTiro].position, Quaternion.Euler((balaPosit[indexTiro].eulerAngles + new Vector3(0f, UnityEngine.Random.Range(-randomRotB, randomRotB), 0f))));
 		indexTiro++;
 		if ((indexTiro > 1))
